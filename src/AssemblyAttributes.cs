@@ -1,0 +1,3 @@
+using System.Reflection;
+
+[assembly: System.Reflection.AssemblyVersionAttribute("4.4.4.29")]
