@@ -12,7 +12,6 @@ using Ixlavio.Calculation.Isokorb.KST.Main;
 using Ixlavio.Calculation.Isokorb.KST.Main.ConvertUnits;
 using Ixlavio.Calculation.Isokorb.KST.Main.KstAnschluss;
 using Ixlavio.Calculation.Isokorb.KST.Main.KstCad;
-using Ixlavio.Calculation.Isokorb.KST.Main.KstErgebnisBericht;
 using Ixlavio.Calculation.Isokorb.KST.Main.KstModulParameter;
 using Ixlavio.Calculation.Isokorb.KST.Main.KstPositionsListe;
 using Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte;
@@ -710,7 +709,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         /// <summary>
         /// Status der Stirnplatte
         /// </summary>
-        public bool StplStatus => ItemPosition.Stirnplatte.NachweisMomentOk && (ProjectNorm != "United States (EC3, abZ/abG Z-14.4-518 reviewed under ANSI/AISC 360-16)" && ProjectNorm != "Canada (EC3, abZ/abG Z-14.4-518 reviewed under CSA S16-14)");
+        public bool StplStatus => ItemPosition.Stirnplatte.NachweisMomentOk && (ProjectNorm != "US EC3/AbZ Z-14.4-518/Reviewed under ANSI/AISC 360-16" && ProjectNorm != "CA EC3/AbZ Z-14.4-518/Reviewed under CSA S16-14");
 
         /// <summary>
         /// Modulgewindebezeichnung

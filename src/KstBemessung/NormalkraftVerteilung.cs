@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using Girder.Data;
 using Ixlavio.Calculation.Isokorb.KST.AnschlussDaten;
 
 namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
@@ -64,7 +63,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
         /// is the element's position in the layout (0 to 12). The second index is the side, so Mz
         /// is subtracted on 0 and added on 1. The third index is the column (anschlussSpal - 1).
         /// </summary>
-        public double?[,,] GetNormalKraefte(AnschlussDaten tempAnschlussDaten, int anschlussSpal, double t_h, double t_b, double t_f, double t_s, double mAbstandGewSt, double mLaenge, double b_out, double b_in, double mAbstand)
+        public double?[,,] GetNormalKraefte(AnschlussDaten.AnschlussDaten tempAnschlussDaten, int anschlussSpal, double t_h, double t_b, double t_f, double t_s, double mAbstandGewSt, double mLaenge, double b_out, double b_in, double mAbstand)
         {
             double[] hebelArmZ = null;
             double[] hebelArmY = null;
@@ -502,7 +501,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
         /// <summary>
         /// Lever arms in y for each column, in the same length unit as the inputs.
         /// </summary>
-        private double[] GetHebelarmY(AnschlussDaten tempAnschlussDaten, int anschlussSpal, double mAbstandGewSt, double mLaenge, double mAbstand)
+        private double[] GetHebelarmY(AnschlussDaten.AnschlussDaten tempAnschlussDaten, int anschlussSpal, double mAbstandGewSt, double mLaenge, double mAbstand)
         {
             double[] res = null;
             if (tempAnschlussDaten.ZertDoc == "Zulassung")
@@ -554,7 +553,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
         /// Lever arms in z, measured from the profile axis. Layouts with two element rows per side
         /// return two arms: the inner arm first, the outer one second.
         /// </summary>
-        private double[] GetHebelarmZ(AnschlussDaten tempAnschlussDaten, int anschlussSpal, double t_h, double t_f, double b_out, double b_in)
+        private double[] GetHebelarmZ(AnschlussDaten.AnschlussDaten tempAnschlussDaten, int anschlussSpal, double t_h, double t_f, double b_out, double b_in)
         {
             double[] res = null;
             if (tempAnschlussDaten.ZertDoc == "Zulassung")
@@ -647,7 +646,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
         /// Converts the z lever arms into the divisor for My, so that My / (ey / 1000) is the force
         /// on one element.
         /// </summary>
-        private double[] GetEpsY(AnschlussDaten tempAnschlussDaten, int anschlussSpal, double[] hebZ)
+        private double[] GetEpsY(AnschlussDaten.AnschlussDaten tempAnschlussDaten, int anschlussSpal, double[] hebZ)
         {
             double[] res = null;
             if (tempAnschlussDaten.ZertDoc == "Zulassung")
@@ -779,7 +778,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
         /// Converts the y lever arms into the divisor for Mz, using the same scheme as GetEpsY.
         /// Both arrays of arms are indexed inner first, outer second.
         /// </summary>
-        private double[] GetEpsZ(AnschlussDaten tempAnschlussDaten, int anschlussSpal, double[] hebY)
+        private double[] GetEpsZ(AnschlussDaten.AnschlussDaten tempAnschlussDaten, int anschlussSpal, double[] hebY)
         {
             double[] res = null;
             if (tempAnschlussDaten.ZertDoc == "Zulassung")

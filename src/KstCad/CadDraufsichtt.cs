@@ -1,5 +1,5 @@
 using Cadida.CAD.EngineDWG.Elemente;
-using Ixlavio.Calculation.Isokorb.KST.Main.KstCad.KstCadApi;
+using Eigenschaften = Cadida.CAD.EngineDWG.Elemente.Eigenschaften;
 using Ixlavio.Calculation.Isokorb.KST.Main.KstModulParameter;
 using System.Collections.Generic;
 using static Ixlavio.Calculation.Isokorb.KST.Main.KstModulParameter.Modulmaße;

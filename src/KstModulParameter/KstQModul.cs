@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Girder;
 using Ixlavio.Calculation.Isokorb.KST.AnschlussDaten;
 
 namespace Ixlavio.Calculation.Isokorb.KST.Main.KstModulParameter

@@ -6,7 +6,6 @@ using Ixlavio.Calculation.Isokorb.KST.Main.KstAnschluss;
 using Ixlavio.Calculation.Isokorb.KST.Main.KstSearch;
 using Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte;
 using Ixlavio.Calculation.Isokorb.KST.Main.Regeln;
-using Ixlavio.Calculation.Isokorb.KST.Main.Regeln.Moment;
 using Ixlavio.Common.Lokalisierung;
 
 namespace Ixlavio.Calculation.Isokorb.KST.Main.Position
