@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Globalization;
-using System.IO;
 using System.Linq;
+using Ixlavio.Calculation.Isokorb.KST.AnschlussDaten;
 using Ixlavio.Common.Lokalisierung;
 
 namespace Ixlavio.Calculation.Isokorb.KST.GirderData
@@ -14,6 +13,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.GirderData
     /// </summary>
     public class Girder
     {
+        public string Reihe { get; set; }
         public string AktTraegerName { get; set; }
         public double AktHn { get; set; }
         public double AktHoehe { get; set; }
@@ -40,7 +40,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.GirderData
             { LandesCode.UK, new[] { new[] { "UB", "UC" }, new[] { "PFC" }, null, null } },
         };
 
-        private static readonly Dictionary<string, List<Girder>> Tabelle = LeseTabelle();
+        private static readonly Dictionary<string, List<Girder>> Tabelle = Tabellen.Lese<Girder>("Traeger.csv")
+            .GroupBy(p => p.Reihe).ToDictionary(p => p.Key, p => p.ToList());
 
         public List<string> ProfiltypListe { get; } = new List<string> { "I", "][", "[]", "O" };
         public LandesCode Land { get; set; }
@@ -69,30 +70,6 @@ namespace Ixlavio.Calculation.Isokorb.KST.GirderData
         public List<string> GetProfilnamen(string reihe) => Tabelle[reihe].Select(p => p.AktTraegerName).ToList();
 
         public Girder GetGirderData(string name) => Tabelle.Values.SelectMany(p => p).First(p => p.AktTraegerName == name);
-
-        private static Dictionary<string, List<Girder>> LeseTabelle()
-        {
-            var tabelle = new Dictionary<string, List<Girder>>();
-            using (var leser = new StreamReader(typeof(GirderData).Assembly.GetManifestResourceStream("Traeger.csv")))
-            {
-                string zeile;
-                while ((zeile = leser.ReadLine()) != null)
-                {
-                    if (zeile.StartsWith("#") || zeile.Trim() == "")
-                        continue;
-                    var teile = zeile.Split(';');
-                    var wert = teile.Skip(2).Select(p => double.Parse(p, CultureInfo.InvariantCulture)).ToArray();
-                    if (!tabelle.ContainsKey(teile[0]))
-                        tabelle[teile[0]] = new List<Girder>();
-                    tabelle[teile[0]].Add(new Girder
-                    {
-                        AktTraegerName = teile[1], AktHn = wert[0], AktHoehe = wert[1], AktBreite = wert[2],
-                        AktFlanschDicke = wert[3], AktStegDicke = wert[4], AktRadius = wert[5]
-                    });
-                }
-            }
-            return tabelle;
-        }
 
         /// <summary>
         /// I-Profil: GirderPoly1 ist die rechte Hälfte von oben nach unten, GirderPoly2 dieselbe Hälfte
