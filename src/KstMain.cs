@@ -1384,7 +1384,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         /// </summary>
         private double ValidiereBin2(object sender, AbstandChangedArgs e)
         {
-            double _ditance = ModulAbstände.ValidiereAbstandBin1(e.code, e.spalten, e.trHöhe, e.trFlansch, e.bout1, e.cut, e.value);
+            double _ditance = ModulAbstände.ValidiereAbstandBin2(e.code, e.spalten, e.trHöhe, e.trFlansch, e.value);
             return _ditance;
         }
         /// <summary>

@@ -375,7 +375,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KSTDateiEinlesen
                         }
                         else if (type.Contains("-|Z|Z|-"))
                         {
-                            _KstMainItem.ItemAnschlussCode = "-|ZZ|-";
+                            _KstMainItem.ItemAnschlussCode = "-|-ZZ-|-";
                         }
                         else if (type.Contains("-|-|Q|-"))
                         {

@@ -113,6 +113,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Position
             _profiltyp = position.Profiltyp;
             ProfiltypListe = ProfilData.ProfiltypListe;
 
+            ProfilData.Land = position.ProfilData.Land;
+            Profilreihen = position.Profilreihen;
             _profilreihe = position.Profilreihe;
             _profilname = position.Profilname;
             Profilnamen = position.Profilnamen;
