@@ -286,6 +286,12 @@ namespace Kst.Main.Tests
             Assert.Equal(35, original.ItemLoadLf1Vz);
             Assert.Equal("Q|--|Z", original.ItemAnschlussCode);
             Assert.NotEqual(original.GesamtAusnutzungLf1, kopie.GesamtAusnutzungLf1);
+
+            // Die Kopie behält das Land ihrer Profilreihen.
+            var us = new KstMain();
+            us.Projektort = us.ProjektortListe[(int)LandesCode.US];
+            var usKopie = new KstMain(us) { ItemTraegerFormToUse = 2 };
+            Assert.Equal(new[] { "HSS" }, usKopie.ItemTraegerTypList);
         }
 
         [Fact]
