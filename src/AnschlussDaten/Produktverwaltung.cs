@@ -40,10 +40,11 @@ namespace Ixlavio.Calculation.Isokorb.KST.AnschlussDaten
 
     public static class Produktverwaltung
     {
+        private static readonly List<IsokorbDaten> Produkte = Tabellen.Lese<IsokorbDaten>("Produktdaten.csv");
+
         /// <summary>
-        /// Liest die Produktdaten des Landes aus Produktdaten.csv.
+        /// Die Produktdaten des Landes aus Produktdaten.csv, die einmal gelesen wird.
         /// </summary>
-        public static List<IsokorbDaten> ProduktdatenEinlesen(LandesCode land) =>
-            Tabellen.Lese<IsokorbDaten>("Produktdaten.csv").FindAll(p => p.Land == land);
+        public static List<IsokorbDaten> ProduktdatenEinlesen(LandesCode land) => Produkte.FindAll(p => p.Land == land);
     }
 }
