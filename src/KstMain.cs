@@ -733,7 +733,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
                 else if ((ItemPosition.Anschluss.AnzahlTypSn != 0 && ItemPosition.Anschluss.AnzahlTypSv == 0))
                     return Math.Round(Modulmaße.KstZProduktHöhe / _längenfaktor, 2).ToString(CultureInfo.InvariantCulture);
                 else
-                    return Math.Round(Modulmaße.KstZProduktHöhe / _längenfaktor, 2) + " | " + Math.Round(Modulmaße.KstQProduktHöhe / _längenfaktor, 2);
+                    return Math.Round(Modulmaße.KstZProduktHöhe / _längenfaktor, 2).ToString(CultureInfo.InvariantCulture) + " | " + Math.Round(Modulmaße.KstQProduktHöhe / _längenfaktor, 2).ToString(CultureInfo.InvariantCulture);
             }
         }
         /// <summary>
@@ -1005,11 +1005,11 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         /// <summary>
         /// Konstruktives Moment im Lastfall 1
         /// </summary>
-        public double KonstrMomentLf1 => Math.Max(ItemLoadLf1Vy, ItemLoadLf1Vz) * 0.15 * _kraftfaktor / _momentenfaktor;
+        public double KonstrMomentLf1 => Math.Max(Math.Abs(ItemLoadLf1Vy), Math.Abs(ItemLoadLf1Vz)) * 0.15 * _kraftfaktor / _momentenfaktor;
         /// <summary>
         /// Konstruktives Moment im Lastfall 2
         /// </summary>
-        public double KonstrMomentLf2 => Math.Max(ItemLoadLf2Vy, ItemLoadLf2Vz) * 0.15 * _kraftfaktor / _momentenfaktor;
+        public double KonstrMomentLf2 => Math.Max(Math.Abs(ItemLoadLf2Vy), Math.Abs(ItemLoadLf2Vz)) * 0.15 * _kraftfaktor / _momentenfaktor;
         /// <summary>
         /// Hinweis zur Montentübertragung im Anschluss
         /// </summary>
@@ -1254,9 +1254,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
             get { return KstProjekt.ProjektEinheitensystem; }
             set
             {
-                // This compares with the current user unit, not the project unit. An equal value
-                // changes neither.
-                if (value == _itemEinheit) return;
+                // A value equal to both the project unit and the user unit changes neither.
+                if (value == _itemEinheit && value == KstProjekt.ProjektEinheitensystem) return;
                 KstProjekt.ProjektEinheitensystem = value;
                 ItemEinheit = value;
             }
@@ -1340,17 +1339,16 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         }
 
         /// <summary>
-        /// The listeners are attached through FügeAlleListenerHinzu, which also runs the first
-        /// calculation. The unit factors are set only afterwards.
+        /// The unit factors are set first; the listeners are then attached through
+        /// FügeAlleListenerHinzu, which also runs the first calculation.
         /// </summary>
         public KstMain(KstMain kstmain)
         {
             KstProjekt = new Projektdaten(kstmain.KstProjekt.Land);
             ItemPosition = new ItemData(kstmain.ItemPosition);
-            FügeAlleListenerHinzu();
-
             _itemEinheitList = KstProjekt.Einheitensysteme;
             ItemEinheit = kstmain.KstProjekt.ProjektEinheitensystem;
+            FügeAlleListenerHinzu();
 
             
         }
@@ -1743,9 +1741,9 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
                 // Manually entered distances are clamped by the validation rules before the
                 // connection is built.
                 ItemPosition.SetVonInnen = true;
-                ItemPosition.ItemAnschlussBin1 = ModulAbstände.ValidiereAbstandBin1(ItemPosition.ItemAnschlussCode, ItemAnschlussSpalte, ItemPosition.ItemTraegerHoehe, ItemPosition.ItemTraegerTflange, ItemPosition.ItemAnschlussBout1, ItemAnschlussOhneDaemm, ItemPosition.ItemAnschlussBin1);
-                ItemPosition.SetVonInnen = true;
                 ItemPosition.ItemAnschlussBout1 = ModulAbstände.ValidiereAbstandBout1(ItemPosition.ItemAnschlussCode, ItemAnschlussSpalte, ItemPosition.ItemTraegerHoehe, ItemPosition.ItemTraegerTflange, ItemPosition.ItemAnschlussBout1);
+                ItemPosition.SetVonInnen = true;
+                ItemPosition.ItemAnschlussBin1 = ModulAbstände.ValidiereAbstandBin1(ItemPosition.ItemAnschlussCode, ItemAnschlussSpalte, ItemPosition.ItemTraegerHoehe, ItemPosition.ItemTraegerTflange, ItemPosition.ItemAnschlussBout1, ItemAnschlussOhneDaemm, ItemPosition.ItemAnschlussBin1);
                 ItemPosition.SetVonInnen = true;
                 ItemPosition.ItemAnschlussBin2 = ModulAbstände.ValidiereAbstandBin2(ItemPosition.ItemAnschlussCode, ItemAnschlussSpalte, ItemPosition.ItemTraegerHoehe, ItemPosition.ItemTraegerTflange, ItemPosition.ItemAnschlussBin2);
                 ItemPosition.SetVonInnen = true;

@@ -1,6 +1,8 @@
 using System.Linq;
 using Ixlavio.Calculation.Isokorb.KST.AnschlussDaten;
 using Ixlavio.Calculation.Isokorb.KST.Main;
+using Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung;
+using Ixlavio.Calculation.Isokorb.KST.Main.KstModulParameter;
 using Ixlavio.Common.Lokalisierung;
 using Xunit;
 
@@ -67,6 +69,42 @@ namespace Kst.Main.Tests
             Assert.Equal(10, module[10, 0].Mod_V_Ed, 6);
             Assert.True(kst.NachweisOk);
             Assert.Equal((2, 2, 0, 0), (kst.AnzahlZ16Module, kst.AnzahlQ16Module, kst.AnzahlZ22Module, kst.AnzahlQ22Module));
+
+            // Vy und Vz mit entgegengesetztem Vorzeichen: die z-Kraft behält das Vorzeichen von Vz.
+            var schub = new KstMain { ItemLoadLf1My = 20, ItemLoadLf1Vz = 50, ItemLoadLf1Vy = -10 };
+            Assert.Equal(("-|QZ|-", 25, -5), (schub.ItemAnschlussCode, schub.AnschlussErgLf1[3, 0].Mod_V_z_Ed, schub.AnschlussErgLf1[3, 0].Mod_V_y_Ed));
+        }
+
+        [Fact]
+        public void QModulNachweisePrüfenBeideStäbe()
+        {
+            _ = new KstMain();
+            KstModulData QModul(string appAnlage, double li, double re, double vz)
+            {
+                var modul = new KstQModul(16, appAnlage, KstMain.Isokorbdaten) { Mod_Gew_N_Ed_li = li, Mod_Gew_N_Ed_re = re, Mod_V_z_Ed = vz };
+                modul.Mod_V_Rd = modul.Mod_C_V_Rd;
+                return modul;
+            }
+
+            // Ein Stab auf Zug, einer auf Druck: vz zählt gegen V_Rd 35.
+            var gemischt = QModul("10", 10, -10, 50);
+            new NachweisKstQ1Modul(gemischt).MachNachweisQ1();
+            Assert.False(gemischt.NachweisMod_vRd_OK || gemischt.NachweisMod_OK);
+            // Links ohne Kraft, rechts über N_Rd 50: der Grenzabschnitt versagt.
+            var rechts = QModul("10", 0, 80, 0);
+            new NachweisKstQ1Modul(rechts).MachNachweisQ1();
+            Assert.False(rechts.NachweisGS_OK);
+            var rechtsQ = QModul("1", 0, 80, 0);
+            new NachweisKstQModul(rechtsQ).MachNachweisQ(0, 0, new[] { 200.0 }, 4);
+            Assert.Equal((1.6, false), (rechtsQ.NachweisGS, rechtsQ.NachweisGS_OK));
+        }
+
+        [Fact]
+        public void ModulmaßeUnterscheidenSichInDerStützplattenbreite()
+        {
+            var schmal = new Modulmaße(180, 80, 150, 100, 60, 40, 60, 80, 60, 80);
+            Assert.True(schmal.Equals(new Modulmaße(180, 80, 150, 100, 60, 40, 60, 80, 60, 80)));
+            Assert.False(schmal.Equals(new Modulmaße(180, 80, 160, 100, 60, 40, 60, 80, 60, 80)));
         }
     }
 }

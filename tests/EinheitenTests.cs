@@ -20,7 +20,7 @@ namespace Kst.Main.Tests
             Assert.Equal(25.4, EinheitenUmrechnung.Längenfaktor(imperial), 10);
             Assert.Equal(4.4482216, EinheitenUmrechnung.KraftFaktor(imperial), 6);
             Assert.Equal(1.3558180, EinheitenUmrechnung.MomentenFaktor(imperial), 6);
-            Assert.Equal(2.54 / 4.4482216, EinheitenUmrechnung.Steifigkeitsfaktor(imperial), 6);
+            Assert.Equal(4.4482216 * 2.54 / 25.4, EinheitenUmrechnung.Steifigkeitsfaktor(imperial), 6);
             // Der Index kommt aus der Liste der Einheitensysteme des Projekts.
             Assert.Equal(imperial, new Projektdaten().Einheitensysteme.IndexOf("Imperial"));
         }

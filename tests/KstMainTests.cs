@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Cadida.CAD.EngineDWG.Elemente;
@@ -138,6 +139,14 @@ namespace Kst.Main.Tests
             Assert.Equal(230, kst.ItemAnschlussA1);
             Assert.Equal(115, kst.AnschlussErgLf1[3, 0].Mod_Y);
             Assert.Equal((2, 2), (kst.AnzahlZ22Module, kst.AnzahlQ22Module));
+
+            // Zwei Spalten an ][ U 200: Stege 2 · 8.5 und Abstand 10 passen in a1 − 150 = 30.
+            var u = new KstMain { ItemTraegerFormToUse = 1, ItemLoadLf1My = 10 };
+            u.ItemTraegerName = "U 200";
+            u.ItemAnschlussAuto = "Manuell";
+            u.ItemAnschlussCode = "-|ZQ|-";
+            u.ItemAnschlussSpalte = 2;
+            Assert.Equal(("Manuell", "-|ZQ|-", 2), (u.ItemAnschlussAuto, u.ItemAnschlussCode, u.ItemAnschlussSpalte));
         }
 
         [Fact]
@@ -157,6 +166,9 @@ namespace Kst.Main.Tests
             kst.ItemStPlHoehe = 5000;
             kst.ItemStPlBreite = 10;
             Assert.Equal((1500, 180), (kst.ItemStPlHoehe, kst.ItemStPlBreite));
+            kst.ItemStPlHt = 451;
+            kst.ItemPlHb = 451;
+            Assert.Equal((450, 450), (kst.ItemStPlHt, kst.ItemPlHb));
             Assert.True(kst.ItemStPlNachweisSTPLOK);
         }
 
@@ -171,6 +183,22 @@ namespace Kst.Main.Tests
             kst.ItemLoadLf1Vz = 10;
             kst.ProjectEinheit = "Si";
             Assert.Equal((200, 20, 44.48), (kst.ItemTraegerHoehe, kst.ItemLoadLf1My, kst.ItemLoadLf1Vz));
+
+            // Das Projekt folgt, auch wenn der Anwender schon in inch/kip rechnet.
+            var vordach = Vordach();
+            vordach.ItemEinheit = "Imperial";
+            vordach.ProjectEinheit = "Imperial";
+            Assert.Equal("Imperial", vordach.ProjectEinheit);
+            var kultur = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                Assert.Equal("2.36 | 3.15", vordach.StrModulhöhe);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = kultur;
+            }
         }
 
         [Fact]
@@ -220,21 +248,27 @@ namespace Kst.Main.Tests
         [Fact]
         public void AlteDateiWirdInPositionenEingelesen()
         {
+            var kultur = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             var positionen = DateiEinlesen.HoleKstMainObjekteausAlterDatei(Path.Combine(AppContext.BaseDirectory, "Daten", "Beispiel.KST3"));
+            Assert.Equal("de-DE", CultureInfo.CurrentCulture.Name);
+            CultureInfo.CurrentCulture = kultur;
 
-            Assert.Equal(2, positionen.Count);
+            Assert.Equal(3, positionen.Count);
             var eins = positionen[0];
             Assert.Equal(("Pos 1", "Vordach", 3, "HEA 300"), (eins.ItemPosName, eins.ItemPosBem, eins.ItemPosNo, eins.ItemTraegerName));
             Assert.Equal((-30.5, 40), (eins.ItemLoadLf1My, eins.ItemLoadLf1Vz));
             // bin 40 ab Flansch-Innenkante plus Flansch 14, auf ganze mm aufgerundet.
             Assert.Equal(("Manuell", "-|ZQ|-", "M22", 54), (eins.ItemAnschlussAuto, eins.ItemAnschlussCode, eins.ItemAnschlussM16Oder22, eins.ItemAnschlussBin1));
             Assert.True(eins.NachweisOk);
-            Assert.Equal((1, 1), (eins.AnzahlZ22Module, eins.AnzahlQ22Module));
+            Assert.Equal((1, 1, 25), (eins.AnzahlZ22Module, eins.AnzahlQ22Module, eins.ItemStPlDicke));
             // Der alte Typ -|Z|Z|- ist der zentrische Doppel-Z-Anschluss.
             var zwei = positionen[1];
             Assert.Equal(("-|-ZZ-|-", 20, 15), (zwei.ItemAnschlussCode, zwei.ItemLoadLf1Nx, zwei.ItemStPlDicke));
             Assert.True(zwei.NachweisOk);
             Assert.Equal(2, zwei.AnzahlZ16Module);
+            // Kennung 0 ist die automatische Anschlusswahl.
+            Assert.Equal("Automatik", positionen[2].ItemAnschlussAuto);
 
             Assert.Null(DateiEinlesen.HoleKstMainObjekteausAlterDatei("Beispiel.xml"));
         }
@@ -278,7 +312,8 @@ namespace Kst.Main.Tests
             var original = Vordach();
             var kopie = new KstMain(original);
 
-            Assert.Equal((original.ItemTraegerName, original.ItemTraegerTypList), (kopie.ItemTraegerName, kopie.ItemTraegerTypList));
+            Assert.Equal(original.ItemTraegerName, kopie.ItemTraegerName);
+            Assert.Equal(original.ItemTraegerTypList, kopie.ItemTraegerTypList);
             Assert.Equal((25, 35), (kopie.ItemLoadLf1My, kopie.ItemLoadLf1Vz));
             Assert.Equal((original.ItemAnschlussCode, original.GesamtAusnutzungLf1, original.StrAnzahlModule), (kopie.ItemAnschlussCode, kopie.GesamtAusnutzungLf1, kopie.StrAnzahlModule));
 
@@ -305,6 +340,10 @@ namespace Kst.Main.Tests
             Assert.Equal(5, kst.ItemLoadLf1Mz);
             kst.ItemLoadLf1My = 0;
             Assert.Equal(0, kst.ItemLoadLf1Mz);
+
+            // Das konstruktive Moment folgt dem Betrag der Querkraft.
+            kst.ItemLoadLf1Vz = -50;
+            Assert.Equal(7.5, kst.KonstrMomentLf1, 6);
         }
     }
 }

@@ -15,11 +15,10 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.ConvertUnits
         /// </summary>
         private static readonly double _momentenFaktorKipftNachKNm = KraftUmrechnung.RechneUm(KraftEinheit.KiloPound, KraftEinheit.KiloNewton) * LängenUmrechnung.RechneUm(Längeneinheit.Feet, Längeneinheit.Meter);
         /// <summary>
-        /// Inch-to-cm divided by kip-to-kN: 2.54 / 4.4482 ≈ 0.571. The value divides by the force
-        /// factor rather than multiplying, so it has to be checked against the units stated in the
-        /// summary.
+        /// kip·inch per inch to kN·cm per mm: kip-to-kN times inch-to-cm, per inch-to-mm:
+        /// 4.4482 * 2.54 / 25.4 ≈ 0.445.
         /// </summary>
-        private static readonly double _steifigkeitsFaktorKiPInchNachkNZentimeter = LängenUmrechnung.RechneUm(Längeneinheit.Inch, Längeneinheit.Zentimeter) / KraftUmrechnung.RechneUm(KraftEinheit.KiloPound, KraftEinheit.KiloNewton);
+        private static readonly double _steifigkeitsFaktorKiPInchNachkNZentimeter = KraftUmrechnung.RechneUm(KraftEinheit.KiloPound, KraftEinheit.KiloNewton) * LängenUmrechnung.RechneUm(Längeneinheit.Inch, Längeneinheit.Zentimeter) / LängenUmrechnung.RechneUm(Längeneinheit.Inch, Längeneinheit.Millimeter);
 
 
         #endregion

@@ -21,9 +21,9 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KSTDateiEinlesen
         /// <returns></returns>
         public static List<KstMain> HoleKstMainObjekteausAlterDatei(string pfad)
         {
-            // The extension check is a case-sensitive substring test anywhere in the path; any
+            // The extension check is a substring test anywhere in the path, in any letter case; any
             // other path yields null rather than an empty list.
-            if (!pfad.Contains(".KST3") && !pfad.Contains(".sxik3"))
+            if (!pfad.Contains(".KST3", StringComparison.OrdinalIgnoreCase) && !pfad.Contains(".sxik3", StringComparison.OrdinalIgnoreCase))
             {
                 return null;
             }
@@ -43,7 +43,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KSTDateiEinlesen
             }
 
             // Numbers in the file are parsed with the invariant culture so a decimal point is read
-            // as such; this changes the culture of the calling thread and is not restored.
+            // as such; the calling thread's culture is restored at the end.
+            var kultur = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 
             var _KstMainItem = new KstMain();
@@ -125,7 +126,10 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KSTDateiEinlesen
                         if (i > 0)
                         {
                             _KstMainItem.FügeAlleListenerHinzu();
-                            _KstMainItem.StirnPlatteCalc();
+                            // FügeAlleListenerHinzu has sized the plate; a manual plate from the
+                            // file keeps its values.
+                            if (_KstMainItem.ItemAnschlussAuto != "Manuell")
+                                _KstMainItem.StirnPlatteCalc();
                             _KstMainListe.Add(_KstMainItem);
 
                             // The design basis is read once in the project section, so it is
@@ -316,11 +320,11 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KSTDateiEinlesen
                     case "ItemCon_auto":
                         if (!int.TryParse(_Element.Element("Value")?.Value, out var number18))
                         {
-                            // On an unparsable value this skips to the next element; any integer,
-                            // including 0, sets the mode to manual.
+                            // On an unparsable value this skips to the next element; 0 sets the
+                            // mode to automatic, any other integer to manual.
                             continue;
                         }
-                        _KstMainItem.ItemAnschlussAuto = "Manuell";
+                        _KstMainItem.ItemAnschlussAuto = number18 == 0 ? "Automatik" : "Manuell";
 
                         break;
 
@@ -458,10 +462,11 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KSTDateiEinlesen
                         break;
                 }
             }
-            // The last item is closed here without StirnPlatteCalc, unlike items closed at the
-            // next ItemName; a file without ItemName still yields one item.
+            // The last item is closed here; FügeAlleListenerHinzu sizes its plate. A file without
+            // ItemName still yields one item.
             _KstMainItem.FügeAlleListenerHinzu();
             _KstMainListe.Add(_KstMainItem);
+            Thread.CurrentThread.CurrentCulture = kultur;
 
             return _KstMainListe;
         }

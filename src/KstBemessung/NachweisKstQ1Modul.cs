@@ -47,7 +47,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
             ModDaten.Mod_V_z_Rd = ModDaten.Mod_V_Rd - Math.Abs(vy);
             // Nachweis konzentrische Grenzabschnittskräfte
 
-            ModDaten.NachweisGS = Math.Abs(ModDaten.Mod_Gew_N_Ed_li) > 0.001
+            ModDaten.NachweisGS = Math.Abs(ModDaten.Mod_Gew_N_Ed_li) > 0.001 || Math.Abs(ModDaten.Mod_Gew_N_Ed_re) > 0.001
             ? Math.Max(Math.Abs(ModDaten.Mod_Gew_N_Ed_li / ModDaten.Mod_Gew_N_Rd_li), Math.Abs(ModDaten.Mod_Gew_N_Ed_re / ModDaten.Mod_Gew_N_Rd_re))
             : 0.0;
             ModDaten.NachweisGSlinks = Math.Abs(ModDaten.Mod_Gew_N_Ed_li) > 0.001
@@ -60,7 +60,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
             ModDaten.NachweisGSlinks_OK = ModDaten.NachweisGSlinks <= 1.0;
             ModDaten.NachweisGSrechts_OK = ModDaten.NachweisGSrechts <= 1.0;
             // Nachweis Querkräfte
-            if (ModDaten.Mod_Gew_N_Ed_li >= 0.0 && ModDaten.Mod_Gew_N_Ed_re >= 0.0)
+            // Both bars in tension, or one bar not in compression: vy and vz add up.
+            if (ModDaten.Mod_Gew_N_Ed_li >= -0.001 || ModDaten.Mod_Gew_N_Ed_re >= -0.001)
             {
                 if (ModDaten.Mod_V_Rd > 0.001)
                 {
@@ -77,9 +78,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
             }
             else if (ModDaten.Mod_Gew_N_Ed_li < -0.001 && ModDaten.Mod_Gew_N_Ed_re < -0.001)
             {
-                // Both bars in compression: while |vy| stays within Mod_C_V_y_Rd, only vz counts.
-                // Mixed signs, or |vy| above Mod_V_Rd/2, leave NachweisMod_vRd at its earlier
-                // value.
+                // Both bars in compression: while |vy| stays within Mod_C_V_y_Rd, only vz counts;
+                // |vy| above Mod_V_Rd/2 fails the check.
                 if (Math.Abs(vy) <= ModDaten.Mod_C_V_y_Rd)
                 {
                     ModDaten.NachweisMod_vRd = Math.Abs(vz) / ModDaten.Mod_V_Rd;
@@ -87,6 +87,10 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
                 else if (Math.Abs(vy) > ModDaten.Mod_C_V_y_Rd && Math.Abs(vy) <= ModDaten.Mod_V_Rd / 2.0)
                 {
                     ModDaten.NachweisMod_vRd = (Math.Abs(vy) + Math.Abs(vz)) / ModDaten.Mod_V_Rd;
+                }
+                else
+                {
+                    ModDaten.NachweisMod_vRd = 999.0;
                 }
             }
 

@@ -55,7 +55,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
 
             // Nachweis
 
-            ModDaten.NachweisGS = Math.Abs(ModDaten.Mod_Gew_N_Ed_li) > 0.001 ? Math.Max(Math.Abs(ModDaten.Mod_Gew_N_Ed_li / ModDaten.Mod_Gew_N_Rd_li), Math.Abs(ModDaten.Mod_Gew_N_Ed_re / ModDaten.Mod_Gew_N_Rd_re)) : 0d;
+            ModDaten.NachweisGS = Math.Abs(ModDaten.Mod_Gew_N_Ed_li) > 0.001 || Math.Abs(ModDaten.Mod_Gew_N_Ed_re) > 0.001 ? Math.Max(Math.Abs(ModDaten.Mod_Gew_N_Ed_li / ModDaten.Mod_Gew_N_Rd_li), Math.Abs(ModDaten.Mod_Gew_N_Ed_re / ModDaten.Mod_Gew_N_Rd_re)) : 0d;
             ModDaten.NachweisGSlinks = Math.Abs(ModDaten.Mod_Gew_N_Ed_li) > 0.001 ? Math.Abs(ModDaten.Mod_Gew_N_Ed_li / ModDaten.Mod_Gew_N_Rd_li) : 0d;
             ModDaten.NachweisGSrechts = Math.Abs(ModDaten.Mod_Gew_N_Ed_re) > 0.001 ? Math.Abs(ModDaten.Mod_Gew_N_Ed_re / ModDaten.Mod_Gew_N_Rd_re) : 0d;
             ModDaten.NachweisGS_OK = ModDaten.NachweisGS <= 1.0;

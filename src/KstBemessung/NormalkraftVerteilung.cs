@@ -7,11 +7,10 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
     public class NormalkraftVerteilung
     {
         /// <summary>
-        /// Static fields, so every instance shares them. A call keeps the previous call's values
-        /// for whichever lever arm method returns null.
+        /// Divisors of this calculation; a lever arm method that returns null leaves its one null.
         /// </summary>
-        private static double[] _ey;
-        private static double[] _ez;
+        private double[] _ey;
+        private double[] _ez;
 
         [Category("01 Ausgabe/Hebelarm")]
         [Description("ez für  Nachweis-2 wenn Mz wirkt")]

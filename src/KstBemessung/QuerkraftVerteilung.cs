@@ -121,10 +121,9 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
                         }
                         else
                         {
-                            // Example: VyEd = 10, VzEd = 30, share 0.25 gives a z force of 0.25 *
-                            // 10 * 3 = 7.5, the same as 0.25 * |VzEd| but always carrying the sign
-                            // of VyEd.
-                            querKraefte[i, 0, j] = cvrdkomb[i, j] / cvrdkomb2 * VyEd * dummy_faktor;
+                            // Example: VyEd = 10, VzEd = -30, share 0.25 gives a z force of 0.25 *
+                            // 10 * 3 = 7.5 with the sign of VzEd, so -7.5.
+                            querKraefte[i, 0, j] = cvrdkomb[i, j] / cvrdkomb2 * Math.Abs(VyEd) * dummy_faktor * Math.Sign(VzEd);
                             querKraefte[i, 1, j] = cvrdkomb[i, j] / cvrdkomb2 * VyEd;
                         }
 

@@ -85,11 +85,10 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstCad
             double gapLf = maxY1 - 300 - 550 * (((Math.Abs(myLf2) + 20) / (Math.Abs(myLf2) + 100)) +
                                                 ((Math.Abs(vyLf2) + 20) / (Math.Abs(vyLf2) + 100)));
 
+            // The second case starts below the first, whether or not the symbol file exists.
+            basis = new Punkt(xPos, gapLf);
             if (File.Exists(einwirkungsPunkt))
             {
-                // basis only changes when the file exists. Otherwise yPos stays 0 and the second
-                // case is drawn over the first.
-                basis = new Punkt(xPos, gapLf);
                 Block.FügeEin("NeuerBlock", basis, new Punkt(1.0, 1.0, 1.0), einwirkungsPunkt, _aktuellerLayer,
                     _farbe);
             }

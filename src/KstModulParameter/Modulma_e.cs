@@ -154,7 +154,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstModulParameter
         {
             return Math.Abs(ModulBreite - ModulBreite) < 1e-10 &&
                    ModulTiefe - ModulTiefe < 1e-10 &&
-                   ModulStplBreite - ModulStplBreite < 1e-10 &&
+                   Math.Abs(ModulStplBreite - modul.ModulStplBreite) < 1e-10 &&
                    ModulAbstandGew - ModulAbstandGew < 1e-10 &&
                    KstZProduktHöhe - KstZProduktHöhe < 1e-10 &&
                    Math.Abs(KstZStplHöhe - modul.KstZStplHöhe) < 1e-10 &&

@@ -111,7 +111,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
             // replaces the field's initial value of 25, so any vertical check run before this line
             // would use 25.
             _bin1SingleDef = 25 + _tFlangeDicke;
-            // Fixed horizontal width that the two-column horizontal check subtracts 180 from.
+            // Default column spacing a1; the two-column check leaves a1 - 100 - 50 for webs and gap.
             _bhorizontal = 180;
             #endregion
 
@@ -215,17 +215,20 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
                             dummyList.Remove(anschlusscode);
                         break;
                     case 2:
-                        if ((_bhorizontal - 180 - 50 - 2 * _tSteg - _uAbstand) < 0)
+                        if ((_bhorizontal - KstModulParameter.Modulmaße.ModulAbstandGew - 50 - 2 * _tSteg - _uAbstand) < 0)
                             dummyList.Remove(anschlusscode);
                         break;
                 }
 
             }
+            // The survivors are copied back into the iterated list, so an empty result is seen.
+            tempList.Clear();
+            tempList.AddRange(dummyList);
         }
 
         /// <summary>
         /// Removes codes whose module stack needs more girder height than is available. The height
-        /// needed is built from the edge offsets plus the module heights. Unlike the other steps,
+        /// needed is built from the edge offsets plus the module heights. Like the horizontal step,
         /// this one also copies the survivors back into the iterated list itself.
         /// </summary>
         private void EntferneVertikalNichtMöglicheAnschlüsse(List<string> dummyList, List<string> tempList)

@@ -102,7 +102,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
                 else if (value <= _htMax)
                     _ht = value;
                 else
-                    _ht = (_hMax - _profilH) / 2;
+                    _ht = _htMax;
 
                 // Height equals the profile height portion of _hMin plus the current projections,
                 // so Ht + Hb − minima is added on.
@@ -120,7 +120,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
                 else if (value <= _hbMax)
                     _hb = value;
                 else
-                    _hb = (_hMax - _profilH) / 2;
+                    _hb = _hbMax;
 
                 _stplHöhe = _hMin - _htMin + _ht - _hbMin + _hb;
             }
@@ -429,6 +429,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
             //In der Höhe soll mindestens ein Abstand von 5mm zu Naht vorhanden sein
             _htMin = _sNaht;
             _hbMin = _sNaht;
+            _bMin = 0;
 
             //Breite Stplatte
             if (itemPosition.ItemTraegerFormToUse == 0 || itemPosition.ItemTraegerFormToUse == 2)
@@ -523,8 +524,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
                         #endregion
                     }
                 }
-                // The minimum width is the width of the last non-empty row, not the widest row.
-                _bMin = bolzenreihenbreite > 0 ? bolzenreihenbreite : _bMin;
+                // The minimum width is the width of the widest row.
+                _bMin = Math.Max(bolzenreihenbreite, _bMin);
             }
 
             _bMin += Math.Max(itemPosition.ItemAnschlussA1 - Modulmaße.ModulBreite, 0);
@@ -616,7 +617,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
             {
                 temp = baustahl;
                 StplDicke = Math.Max(_tMin, BerechneErforderlicheStplDicke(_boutN, EffektiveBreite, temp));
-                if (temp.Klasse == "S355")
+                if (temp.Klasse == "S355" && StplDicke <= _tMax)
                 {
                     break;
                 }
@@ -644,6 +645,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
             double binMaxN = 0;
             var col = 0;
             var row = 0;
+            var lfN = 1;
             var dirn = new int[anschlussErgLf.GetLength(0), anschlussErgLf.GetLength(1)];
 
             for (int i = 0; i < anschlussErgLf.GetLength(0); i++)
@@ -720,6 +722,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
                                 row = i2;
                                 nEdMax1 = nEdMaxTMax * boutMaxNTemp;
                                 MaßgebenderLf = ilf + 1;
+                                lfN = ilf + 1;
                             }
                             // MaßgebenderLf is also overwritten by the load case with the highest
                             // NachweisGS. So it can point to a different load case than the one
@@ -739,9 +742,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
             MaxNi = col;
             NEdMax = nEdMaxTMax;
 
-            // col and row came from whichever load case won the force test, but the data is
-            // re-read from the load case chosen by MaßgebenderLf.
-            anschlussErgLf = MaßgebenderLf == 1 ? anschlussErgLf1 : anschlussErgLf2;
+            // col and row came from the load case that won the force test; its data is read here.
+            anschlussErgLf = lfN == 1 ? anschlussErgLf1 : anschlussErgLf2;
 
             // If the chosen cell is empty, 1.0 is used so that later divisions by NRd do not fail.
             NRd = anschlussErgLf[col, row] != null ? anschlussErgLf[col, row].Mod_Gew_N_Rd_li : 1.0;

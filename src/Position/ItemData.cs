@@ -114,10 +114,10 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Position
             ProfiltypListe = ProfilData.ProfiltypListe;
 
             ProfilData.Land = position.ProfilData.Land;
-            Profilreihen = position.Profilreihen;
+            Profilreihen = new List<string>(position.Profilreihen);
             _profilreihe = position.Profilreihe;
             _profilname = position.Profilname;
-            Profilnamen = position.Profilnamen;
+            Profilnamen = new List<string>(position.Profilnamen);
             // Set before the dimension fields because the setters below branch on
             // TabelliertesProfil.
             _tabelliertesProfil = position.TabelliertesProfil;
@@ -1015,8 +1015,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Position
                 _profilname = ItemTraegerHoehe + " x " + ItemTraegerTflange;
             else
                 _profilname = "";
-            // Clears the shared lists in place; with Profiltyp copied from another position,
-            // Profilnamen is shared with it, so both change.
+            // Clears this position's own lists in place.
             Profilnamen?.Clear();
             Profilreihen?.Clear();
             Profilnamen?.Add(_profilname);
@@ -1238,14 +1237,13 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Position
         /// </summary>
         public void UpdateBinBoutA()
         {
-            // Bin1 is checked against Bout1 before Bout1 itself is revalidated, so it may use an
-            // old Bout1.
+            // Bout1 is revalidated first, because Bin1 is checked against it.
+            _itemAnschlussBout1 = ModulAbstände.ValidiereAbstandBout1(_itemAnschlussCode, _spalten, _itemTraegerHoehe, _itemTraegerTflange,
+                _itemAnschlussBout1);
             _itemAnschlussBin1 = ModulAbstände.ValidiereAbstandBin1(_itemAnschlussCode, _spalten, _itemTraegerHoehe, _itemTraegerTflange,
                 _itemAnschlussBout1, _ohneDaemmung, _itemAnschlussBin1);
             _itemAnschlussBin2 = ModulAbstände.ValidiereAbstandBin2(_itemAnschlussCode, _spalten, _itemTraegerHoehe, _itemTraegerTflange,
                 _itemAnschlussBin2);
-            _itemAnschlussBout1 = ModulAbstände.ValidiereAbstandBout1(_itemAnschlussCode, _spalten, _itemTraegerHoehe, _itemTraegerTflange,
-                _itemAnschlussBout1);
             _itemAnschlussA1 = ModulAbstände.ValidiereAbstandA1(_spalten, _itemTraegerTflange, _itemAnschlussA1);
         }
 

@@ -12,7 +12,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 		private readonly double _tHoehe;
 		private readonly double _tStegDicke;
 		private readonly double _tAbstandUu;
-		private double _bin1;
+		private readonly double _bin1;
 		private readonly double _bout1;
 		private readonly double _a1;
 
@@ -51,31 +51,31 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 		private bool CheckVertikaleBeschraenkungen(string anschlCode)
 		{
 			var r = true;
+			var bin1 = _bin1;
 			switch (anschlCode)
 			{
 				#region PX anschlüsse
 
 				case "-|-Z-|-":
 				case "-|-Q-|-":
-					// This case overwrites the stored bin1 with half the height, so the following
-					// comparison always holds and these codes always pass vertically.
-					_bin1 = _tHoehe / 2;
-					if (_tHoehe < 2 * _bin1)
+					// This case takes half the height as bin1, so the following comparison always
+					// holds and these codes always pass vertically.
+					bin1 = _tHoehe / 2;
+					if (_tHoehe < 2 * bin1)
 						r = false;
 					break;
 				case "-|-ZZ-|-":
-					// The stored bin1 is recomputed here so the two edge distances plus one module
-					// fill the height exactly, which makes the check pass.
-					_bin1 = (_tHoehe - _obj60) / 2;
-					if (_tHoehe < 2 * _bin1 + _obj60)
+					// bin1 is recomputed here, without changing the stored one, so the two edge
+					// distances plus one module fill the height exactly, which makes the check pass.
+					bin1 = (_tHoehe - _obj60) / 2;
+					if (_tHoehe < 2 * bin1 + _obj60)
 						r = false;
 					break;
 				case "-|-QQ-|-":
-					// The stored bin1 is recomputed as half the height minus one module; the check
-					// then needs tHoehe >= tHoehe - _obj80, which holds for any non-negative
-					// module height.
-					_bin1 = _tHoehe / 2 - _obj80;
-					if (_tHoehe < (2 * _bin1) + _obj80)
+					// bin1 is recomputed as half the height minus one module; the check then needs
+					// tHoehe >= tHoehe - _obj80, which holds for any non-negative module height.
+					bin1 = _tHoehe / 2 - _obj80;
+					if (_tHoehe < (2 * bin1) + _obj80)
 						r = false;
 					break;
 				case "-|-ZZZ-|-":
