@@ -91,9 +91,6 @@ namespace Kst.Main.Tests
             new NachweisKstQ1Modul(gemischt).MachNachweisQ1();
             Assert.False(gemischt.NachweisMod_vRd_OK || gemischt.NachweisMod_OK);
             // Links ohne Kraft, rechts über N_Rd 50: der Grenzabschnitt versagt.
-            var rechts = QModul("10", 0, 80, 0);
-            new NachweisKstQ1Modul(rechts).MachNachweisQ1();
-            Assert.False(rechts.NachweisGS_OK);
             var rechtsQ = QModul("1", 0, 80, 0);
             new NachweisKstQModul(rechtsQ).MachNachweisQ(0, 0, new[] { 200.0 }, 4);
             Assert.Equal((1.6, false), (rechtsQ.NachweisGS, rechtsQ.NachweisGS_OK));

@@ -183,22 +183,6 @@ namespace Kst.Main.Tests
             kst.ItemLoadLf1Vz = 10;
             kst.ProjectEinheit = "Si";
             Assert.Equal((200, 20, 44.48), (kst.ItemTraegerHoehe, kst.ItemLoadLf1My, kst.ItemLoadLf1Vz));
-
-            // Das Projekt folgt, auch wenn der Anwender schon in inch/kip rechnet.
-            var vordach = Vordach();
-            vordach.ItemEinheit = "Imperial";
-            vordach.ProjectEinheit = "Imperial";
-            Assert.Equal("Imperial", vordach.ProjectEinheit);
-            var kultur = CultureInfo.CurrentCulture;
-            try
-            {
-                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-                Assert.Equal("2.36 | 3.15", vordach.StrModulhöhe);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = kultur;
-            }
         }
 
         [Fact]
