@@ -27,7 +27,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         private double _längenfaktor;
         private double _momentenfaktor;
         private double _steifigkeitsfaktor;
-        private readonly int _nkst2 = 2;
+        private readonly int _nachkommastellen = 2;
         private string _itemEinheit;
         private readonly List<string> _itemEinheitList;
         private ItemData ItemPosition { get; }
@@ -41,7 +41,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         private bool _nachweisLf1Ok;
         private bool _nachweisLf2Ok;
 
-        private Ansicht _a;
+        private Ansicht _ansicht;
         public static List<IsokorbDaten> Isokorbdaten;
 
         private bool _minMyLf1Eingehalten;
@@ -130,7 +130,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
             set
             {
                 ItemPosition.TabelliertesProfil = value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _ansicht));
             }
         }
 
@@ -155,7 +155,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
             set
             {
                 ItemPosition.Profiltyp = value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _ansicht));
             }
         }
         /// <summary>
@@ -181,7 +181,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
             set
             {
                 ItemPosition.Profilreihe = value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _ansicht));
             }
         }
         /// <summary>
@@ -207,7 +207,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
             set
             {
                 ItemPosition.Profilname = value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _ansicht));
             }
         }
         /// <summary>
@@ -232,7 +232,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         {
             get
             {
-                return Math.Round(ItemPosition.ItemTraegerHn / _längenfaktor, _nkst2);
+                return Math.Round(ItemPosition.ItemTraegerHn / _längenfaktor, _nachkommastellen);
             }
             set
             {
@@ -250,12 +250,12 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         {
             get
             {
-                return Math.Round(ItemPosition.ItemTraegerHoehe / _längenfaktor, _nkst2);
+                return Math.Round(ItemPosition.ItemTraegerHoehe / _längenfaktor, _nachkommastellen);
             }
             set
             {
                 ItemPosition.ItemTraegerHoehe = _längenfaktor * value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _ansicht));
             }
         }
         /// <summary>
@@ -267,12 +267,12 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         {
             get
             {
-                return Math.Round(ItemPosition.ItemTraegerBreite / _längenfaktor, _nkst2);
+                return Math.Round(ItemPosition.ItemTraegerBreite / _längenfaktor, _nachkommastellen);
             }
             set
             {
                 ItemPosition.ItemTraegerBreite = _längenfaktor * value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _ansicht));
             }
         }
         /// <summary>
@@ -284,12 +284,12 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         {
             get
             {
-                return Math.Round(ItemPosition.ItemTraegerTsteg / _längenfaktor, _nkst2);
+                return Math.Round(ItemPosition.ItemTraegerTsteg / _längenfaktor, _nachkommastellen);
             }
             set
             {
                 ItemPosition.ItemTraegerTsteg = _längenfaktor * value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _ansicht));
             }
         }
         /// <summary>
@@ -301,12 +301,12 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         {
             get
             {
-                return Math.Round(ItemPosition.ItemTraegerTflange / _längenfaktor, _nkst2);
+                return Math.Round(ItemPosition.ItemTraegerTflange / _längenfaktor, _nachkommastellen);
             }
             set
             {
                 ItemPosition.ItemTraegerTflange = _längenfaktor * value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _ansicht));
             }
         }
         /// <summary>
@@ -318,12 +318,12 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         {
             get
             {
-                return Math.Round(ItemPosition.ItemTraegerR / _längenfaktor, _nkst2);
+                return Math.Round(ItemPosition.ItemTraegerR / _längenfaktor, _nachkommastellen);
             }
             set
             {
                 ItemPosition.ItemTraegerR = _längenfaktor * value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _ansicht));
             }
         }
         /// <summary>
@@ -335,12 +335,12 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         {
             get
             {
-                return Math.Round(ItemPosition.ItemTraegerUu / _längenfaktor, _nkst2);
+                return Math.Round(ItemPosition.ItemTraegerUu / _längenfaktor, _nachkommastellen);
             }
             set
             {
                 ItemPosition.ItemTraegerUu = _längenfaktor * value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Träger", _ansicht));
             }
         }
         /// <summary>
@@ -360,7 +360,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Normalkraft Nx (Lastfall 1)")]
         public double ItemLoadLf1Nx
         {
-            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf1Nx / _kraftfaktor, _nkst2);
+            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf1Nx / _kraftfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.Einwirkungen.ItemLoadLf1Nx = _kraftfaktor * value;
@@ -374,7 +374,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Moment My um y-Achse (Lastfall 1)")]
         public double ItemLoadLf1My
         {
-            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf1My / _momentenfaktor, _nkst2);
+            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf1My / _momentenfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.Einwirkungen.ItemLoadLf1My = _momentenfaktor * value;
@@ -388,7 +388,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Querkraft Vz in z-Richtung (Lastfall 1)")]
         public double ItemLoadLf1Vz
         {
-            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf1Vz / _kraftfaktor, _nkst2);
+            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf1Vz / _kraftfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.Einwirkungen.ItemLoadLf1Vz = _kraftfaktor * value;
@@ -403,7 +403,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         // ReSharper disable once InconsistentNaming
         public double ItemLoadLf1Mz
         {
-            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf1Mz / _momentenfaktor, _nkst2);
+            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf1Mz / _momentenfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.Einwirkungen.ItemLoadLf1Mz = _momentenfaktor * value;
@@ -418,7 +418,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         // ReSharper disable once InconsistentNaming
         public double ItemLoadLf1Vy
         {
-            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf1Vy / _kraftfaktor, _nkst2);
+            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf1Vy / _kraftfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.Einwirkungen.ItemLoadLf1Vy = _kraftfaktor * value;
@@ -433,7 +433,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         // ReSharper disable once InconsistentNaming
         public double ItemLoadLf1Mx
         {
-            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf1Mx / _momentenfaktor,_nkst2);
+            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf1Mx / _momentenfaktor,_nachkommastellen);
             set
             {
                 ItemPosition.Einwirkungen.ItemLoadLf1Mx = _momentenfaktor * value;
@@ -447,7 +447,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Normalkraft Nx (Lastfall 2)")]
         public double ItemLoadLf2Nx
         {
-            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf2Nx / _kraftfaktor, _nkst2);
+            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf2Nx / _kraftfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.Einwirkungen.ItemLoadLf2Nx = _kraftfaktor * value;
@@ -461,7 +461,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Moment My um y-Achse (Lastfall 2)")]
         public double ItemLoadLf2My
         {
-            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf2My / _momentenfaktor, _nkst2);
+            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf2My / _momentenfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.Einwirkungen.ItemLoadLf2My = _momentenfaktor * value;
@@ -476,7 +476,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Querkraft Vz in z-Richtung (Lastfall 2)")]
         public double ItemLoadLf2Vz
         {
-            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf2Vz / _kraftfaktor, _nkst2);
+            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf2Vz / _kraftfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.Einwirkungen.ItemLoadLf2Vz = _kraftfaktor * value;
@@ -491,7 +491,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         // ReSharper disable once InconsistentNaming
         public double ItemLoadLf2Mz
         {
-            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf2Mz / _momentenfaktor, _nkst2);
+            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf2Mz / _momentenfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.Einwirkungen.ItemLoadLf2Mz = _momentenfaktor * value;
@@ -506,7 +506,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         // ReSharper disable once InconsistentNaming
         public double ItemLoadLf2Vy
         {
-            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf2Vy / _kraftfaktor, _nkst2);
+            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf2Vy / _kraftfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.Einwirkungen.ItemLoadLf2Vy = _kraftfaktor * value;
@@ -525,7 +525,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         // ReSharper disable once InconsistentNaming
         public double ItemLoadLf2Mx
         {
-            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf2Mx / _momentenfaktor,_nkst2);
+            get => Math.Round(ItemPosition.Einwirkungen.ItemLoadLf2Mx / _momentenfaktor,_nachkommastellen);
             set
             {
                 ItemPosition.Einwirkungen.ItemLoadLf2Mx = _momentenfaktor * value;
@@ -577,11 +577,11 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Höhe der Stirnplatte")]
         public double ItemStPlHoehe
         {
-            get => Math.Round(ItemPosition.Stirnplatte.StplHöhe / _längenfaktor, _nkst2);
+            get => Math.Round(ItemPosition.Stirnplatte.StplHöhe / _längenfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.Stirnplatte.StplHöhe = _längenfaktor * value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Stirnplatte", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Stirnplatte", _ansicht));
             }
         }
         /// <summary>
@@ -591,11 +591,11 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Breite der Stirnplatte")]
         public double ItemStPlBreite
         {
-            get => Math.Round(ItemPosition.Stirnplatte.StplBreite / _längenfaktor, _nkst2);
+            get => Math.Round(ItemPosition.Stirnplatte.StplBreite / _längenfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.Stirnplatte.StplBreite = _längenfaktor * value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Stirnplatte", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Stirnplatte", _ansicht));
             }
         }
         /// <summary>
@@ -605,11 +605,11 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Dicke der Stirnplatte")]
         public double ItemStPlDicke
         {
-            get => Math.Round(ItemPosition.Stirnplatte.StplDicke / _längenfaktor, _nkst2);
+            get => Math.Round(ItemPosition.Stirnplatte.StplDicke / _längenfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.Stirnplatte.StplDicke = _längenfaktor * value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Stirnplatte", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Stirnplatte", _ansicht));
             }
         }
         /// <summary>
@@ -619,11 +619,11 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Vertikaler Abstand von der Oberkante des Trägers bis zum oberen Ende der Stirnplatte")]
         public double ItemStPlHt
         {
-            get => Math.Round(ItemPosition.Stirnplatte.Ht / _längenfaktor, _nkst2);
+            get => Math.Round(ItemPosition.Stirnplatte.Ht / _längenfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.Stirnplatte.Ht = _längenfaktor * value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Stirnplatte", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Stirnplatte", _ansicht));
             }
         }
         /// <summary>
@@ -633,11 +633,11 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Vertikaler Abstand von der Unterkante des Trägers bis zum unteren Ende der Stirnplatte")]
         public double ItemPlHb
         {
-            get => Math.Round(ItemPosition.Stirnplatte.Hb / _längenfaktor, _nkst2);
+            get => Math.Round(ItemPosition.Stirnplatte.Hb / _längenfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.Stirnplatte.Hb = _längenfaktor * value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Stirnplatte", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Stirnplatte", _ansicht));
             }
         }
         /// <summary>
@@ -645,43 +645,43 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         /// </summary>
         [Category("03 Ausgabe"),
         Description("Massgebende maximale Normalkraft in Gewindestange für Stirnplattennachweis")]
-        public double ItemStPlNEd => Math.Round(ItemPosition.Stirnplatte.NEdMax / _kraftfaktor, _nkst2);
+        public double ItemStPlNEd => Math.Round(ItemPosition.Stirnplatte.NEdMax / _kraftfaktor, _nachkommastellen);
         /// <summary>
         /// Normalkraftwiderstand in Gewindestange für Stirnplattennachweis
         /// </summary>
         [Category("03 Ausgabe"),
         Description("Normalkraftwiderstand in Gewindestange für Stirnplattennachweis")]
-        public double ItemStPlNRd => Math.Round(ItemPosition.Stirnplatte.NRd / _kraftfaktor, _nkst2);
+        public double ItemStPlNRd => Math.Round(ItemPosition.Stirnplatte.NRd / _kraftfaktor, _nachkommastellen);
         /// <summary>
         /// Med
         /// </summary>
         [Category("03 Ausgabe"),
         Description("Med")]
-        public double ItemStPlMEd => Math.Round(ItemPosition.Stirnplatte.MEd / _momentenfaktor, _nkst2);
+        public double ItemStPlMEd => Math.Round(ItemPosition.Stirnplatte.MEd / _momentenfaktor, _nachkommastellen);
         /// <summary>
         /// Mrd
         /// </summary>
         [Category("03 Ausgabe"),
         Description("Mrd")]
-        public double ItemStPlMRd => Math.Round(ItemPosition.Stirnplatte.MRd / _momentenfaktor, _nkst2);
+        public double ItemStPlMRd => Math.Round(ItemPosition.Stirnplatte.MRd / _momentenfaktor, _nachkommastellen);
         /// <summary>
         /// Med/Mrd
         /// </summary>
         [Category("03 Ausgabe"),
         Description("Med/Mrd")]
-        public double ItemStPlNachweisMoment => Math.Round(ItemPosition.Stirnplatte.Nachweismoment, _nkst2);
+        public double ItemStPlNachweisMoment => Math.Round(ItemPosition.Stirnplatte.Nachweismoment, _nachkommastellen);
         /// <summary>
         /// Normalkraftwiderstand in Gewindestange für Stirnplattennachweis
         /// </summary>
         [Category("03 Ausgabe"),
         Description("Normalkraftwiderstand in Gewindestange für Stirnplattennachweis")]
-        public double ItemStPlBef => Math.Round(ItemPosition.Stirnplatte.EffektiveBreite / _längenfaktor, _nkst2);
+        public double ItemStPlBef => Math.Round(ItemPosition.Stirnplatte.EffektiveBreite / _längenfaktor, _nachkommastellen);
         /// <summary>
         /// Abstand Bolzen-Träger für Stirnplattenachweis
         /// </summary>
         [Category("03 Ausgabe"),
         Description("Abstand Bolzen-Träger für Stirnplattenachweis")]
-        public double ItemStPlAbstand => Math.Round(ItemPosition.Stirnplatte.Hebelarm / _längenfaktor, _nkst2);
+        public double ItemStPlAbstand => Math.Round(ItemPosition.Stirnplatte.Hebelarm / _längenfaktor, _nachkommastellen);
         /// <summary>
         /// Materialbezeichnung für das Material der Stirnplatte
         /// </summary>
@@ -718,7 +718,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         /// <summary>
         /// Modulbreite
         /// </summary>
-        public double ModulBreite => Math.Round(Modulmaße.ModulBreite / _längenfaktor, 2);
+        public double ModulBreite => Math.Round(Modulmaße.ModulBreite / _längenfaktor, _nachkommastellen);
         /// <summary>
         /// Modulhöhe als formatierter string
         /// </summary>
@@ -729,21 +729,21 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
                 // Only shear modules: shear height. Only tension modules: tension height. Any
                 // other case, including both counts at zero, gives "tension | shear".
                 if (ItemPosition.Anschluss.AnzahlTypSn == 0 && (ItemPosition.Anschluss.AnzahlTypSv != 0))
-                    return Math.Round(Modulmaße.KstQProduktHöhe / _längenfaktor, 2).ToString(CultureInfo.InvariantCulture);
+                    return Math.Round(Modulmaße.KstQProduktHöhe / _längenfaktor, _nachkommastellen).ToString(CultureInfo.InvariantCulture);
                 else if ((ItemPosition.Anschluss.AnzahlTypSn != 0 && ItemPosition.Anschluss.AnzahlTypSv == 0))
-                    return Math.Round(Modulmaße.KstZProduktHöhe / _längenfaktor, 2).ToString(CultureInfo.InvariantCulture);
+                    return Math.Round(Modulmaße.KstZProduktHöhe / _längenfaktor, _nachkommastellen).ToString(CultureInfo.InvariantCulture);
                 else
-                    return Math.Round(Modulmaße.KstZProduktHöhe / _längenfaktor, 2).ToString(CultureInfo.InvariantCulture) + " | " + Math.Round(Modulmaße.KstQProduktHöhe / _längenfaktor, 2).ToString(CultureInfo.InvariantCulture);
+                    return Math.Round(Modulmaße.KstZProduktHöhe / _längenfaktor, _nachkommastellen).ToString(CultureInfo.InvariantCulture) + " | " + Math.Round(Modulmaße.KstQProduktHöhe / _längenfaktor, _nachkommastellen).ToString(CultureInfo.InvariantCulture);
             }
         }
         /// <summary>
         /// Modultiefe
         /// </summary>
-        public double ModulTiefe => Math.Round(Modulmaße.ModulTiefe / _längenfaktor, 2);
+        public double ModulTiefe => Math.Round(Modulmaße.ModulTiefe / _längenfaktor, _nachkommastellen);
         /// <summary>
         /// Abstand zwischen den zwei Bolzen
         /// </summary>
-        public double GSAbstand => Math.Round(Modulmaße.ModulAbstandGew / _längenfaktor, 2);
+        public double GSAbstand => Math.Round(Modulmaße.ModulAbstandGew / _längenfaktor, _nachkommastellen);
         /// <summary>
         /// Die Module formatiert als string
         /// </summary>
@@ -839,7 +839,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
             set
             {
                 ItemPosition.Automatik = (value == "Automatik");
-                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss",_a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss",_ansicht));
             }
         }
         /// <summary>
@@ -854,7 +854,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
             {
                 if (ItemPosition.ItemAnschlussCode == value) return;
                 ItemPosition.ItemAnschlussCode = value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _ansicht));
             }  
         }
         /// <summary>
@@ -877,7 +877,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
             set
             {
                 ItemPosition.OhneDaemmung = value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _ansicht));
             }
         }
         /// <summary>
@@ -891,7 +891,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
             set
             {
                 ItemPosition.Spalten = value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _ansicht));
             }
         }
         /// <summary>
@@ -916,9 +916,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
             get => Isokorbdaten.Select(p => p.Tragstufe).First().Substring(0, 1) + ItemPosition.GsDurchmesser;
             set
             {
-                var gsDurchm = Convert.ToInt32(value.Remove(0, 1));
-                ItemPosition.GsDurchmesser = gsDurchm;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _a));
+                ItemPosition.GsDurchmesser = Convert.ToInt32(value.Remove(0, 1));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _ansicht));
             }
         }
         /// <summary>
@@ -932,11 +931,11 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Der Abstand von Innenkante des Flanschs bis zum ersten Modul (also bis zur Mitte der Bolzen - Modulposition 3 bzw. 9)")]
         public double ItemAnschlussBin1
         {
-            get => Math.Round(ItemPosition.ItemAnschlussBin1 / _längenfaktor, 2);
+            get => Math.Round(ItemPosition.ItemAnschlussBin1 / _längenfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.ItemAnschlussBin1 = _längenfaktor * value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _ansicht));
             }
         }
         /// <summary>
@@ -946,11 +945,11 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Der Abstand von Innenkante des Flanschs bis zum zweiten Modul (also bis zur Mitte der Bolzen - Modulposition 4 bzw. 8)")]
         public double ItemAnschlussBin2
         {
-            get => Math.Round(ItemPosition.ItemAnschlussBin2 / _längenfaktor, 2);
+            get => Math.Round(ItemPosition.ItemAnschlussBin2 / _längenfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.ItemAnschlussBin2 = _längenfaktor * value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _ansicht));
             }
         }
         /// <summary>
@@ -960,7 +959,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Der Abstand von Innenkante des Flanschs bis zum dritten Modul (also bis zur Mitte der Bolzen - Modulposition 5 bzw. 7)")]
         public double ItemAnschlussBin3
         {
-            get => Math.Round(ItemPosition.ItemAnschlussBin3 / _längenfaktor, 2);
+            get => Math.Round(ItemPosition.ItemAnschlussBin3 / _längenfaktor, _nachkommastellen);
             set => ItemPosition.ItemAnschlussBin3 = _längenfaktor * value;
         }
         /// <summary>
@@ -970,11 +969,11 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Der Abstand von Aussenkante des Flanschs bis zum ersten Modul über/unter dem Flansch (also bis zur Mitte der Bolzen - Modulposition 2 bzw. 10)")]
         public double ItemAnschlussBout1
         {
-            get => Math.Round(ItemPosition.ItemAnschlussBout1 / _längenfaktor, 2);
+            get => Math.Round(ItemPosition.ItemAnschlussBout1 / _längenfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.ItemAnschlussBout1 = _längenfaktor * value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _ansicht));
             }
         }
         /// <summary>
@@ -984,11 +983,11 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         Description("Der horizontale Abstand zwischen den zwei Modulen (nur wenn mehr als eine Modul-Spalte vorhanden)")]
         public double ItemAnschlussA1
         {
-            get => Math.Round(ItemPosition.ItemAnschlussA1 / _längenfaktor, 2);
+            get => Math.Round(ItemPosition.ItemAnschlussA1 / _längenfaktor, _nachkommastellen);
             set
             {
                 ItemPosition.ItemAnschlussA1 = _längenfaktor * value;
-                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _a));
+                OnPropertyChanged(new NeuZeichnenEventArgs("Anschluss", _ansicht));
             }
         }
 
@@ -1083,15 +1082,15 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
             // Rows without any module are skipped, so a list index is not the matrix row.
             for (var i = 0; i < AnschlussErgLf1.GetLength(0); i++)
             {
-                var modulDataDummyOut = new List<KstModulData>();
+                var modulReihe = new List<KstModulData>();
                 for (var j = 0; j < AnschlussErgLf1.GetLength(1); j++)
                 {
-                    var dummy = AnschlussErgLf1[i, j];
-                    if (dummy != null)
-                        modulDataDummyOut.Add(dummy);
+                    var modul = AnschlussErgLf1[i, j];
+                    if (modul != null)
+                        modulReihe.Add(modul);
                 }
-                if (modulDataDummyOut.Count != 0)
-                    modulData.Add(modulDataDummyOut);
+                if (modulReihe.Count != 0)
+                    modulData.Add(modulReihe);
             }
             return modulData;
         }
@@ -1136,9 +1135,9 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
                 var kstModulListe = new List<KstModulData>();
                 for (var j = 0; j < AnschlussErgLf1.GetLength(1); j++)
                 {
-                    var dummy = AnschlussErgLf1[i, j];
-                    if (dummy != null)
-                        kstModulListe.Add(dummy);
+                    var modul = AnschlussErgLf1[i, j];
+                    if (modul != null)
+                        kstModulListe.Add(modul);
                 }
                 if (kstModulListe.Count != 0)
                     kstData.Add(kstModulListe);
@@ -1156,9 +1155,9 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
                 var kstModulListe = new List<KstModulData>();
                 for (var j = 0; j < AnschlussErgLf2.GetLength(1); j++)
                 {
-                    var dummy = AnschlussErgLf2[i, j];
-                    if (dummy != null)
-                        kstModulListe.Add(dummy);
+                    var modul = AnschlussErgLf2[i, j];
+                    if (modul != null)
+                        kstModulListe.Add(modul);
                 }
                 if (kstModulListe.Count != 0)
                     kstData.Add(kstModulListe);
@@ -1374,32 +1373,28 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         /// </summary>
         private double ValidiereBin1(object sender, AbstandChangedArgs e)
         {
-            double _ditance = ModulAbstände.ValidiereAbstandBin1(e.code, e.spalten, e.trHöhe, e.trFlansch, e.bout1, e.cut, e.value);
-            return _ditance;
+            return ModulAbstände.ValidiereAbstandBin1(e.code, e.spalten, e.trHöhe, e.trFlansch, e.bout1, e.cut, e.value);
         }
         /// <summary>
         /// Validierung des Bin2 Abstand
         /// </summary>
         private double ValidiereBin2(object sender, AbstandChangedArgs e)
         {
-            double _ditance = ModulAbstände.ValidiereAbstandBin2(e.code, e.spalten, e.trHöhe, e.trFlansch, e.value);
-            return _ditance;
+            return ModulAbstände.ValidiereAbstandBin2(e.code, e.spalten, e.trHöhe, e.trFlansch, e.value);
         }
         /// <summary>
         /// Validierung des Bout1 Abstand
         /// </summary>
         private double ValidiereBout1(object sender, AbstandChangedArgs e)
         {
-            double _ditance = ModulAbstände.ValidiereAbstandBout1(e.code, e.spalten, e.trHöhe, e.trFlansch, e.value);
-            return _ditance;
+            return ModulAbstände.ValidiereAbstandBout1(e.code, e.spalten, e.trHöhe, e.trFlansch, e.value);
         }
         /// <summary>
         /// Validierung des A1 Abstand
         /// </summary>
         private double ValidiereA1(object sender, AbstandChangedArgs e)
         {
-            double _ditance = ModulAbstände.ValidiereAbstandA1(e.spalten, e.trSteg, e.value);
-            return _ditance;
+            return ModulAbstände.ValidiereAbstandA1(e.spalten, e.trSteg, e.value);
         }
         /// <summary>
         /// Validierung des Trägerabstand Uu
@@ -1407,8 +1402,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
         public double ValidiereU(object sender, ProfilArgs e)
         {
             // Only this validator is public. The others are private.
-            var tmpUu = ValidateTraegerDaten.ValidateTraegerAbstandUu1(e.value, e.profiltyp, e.profiltypListe);
-            return tmpUu;
+            return ValidateTraegerDaten.ValidateTraegerAbstandUu1(e.value, e.profiltyp, e.profiltypListe);
         }
 
         /// <summary>
@@ -1556,7 +1550,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
             _cadAnsicht.ZeichneCad(fenster);
             // The view is stored only after drawing, so property change redraws reuse the last
             // view shown.
-            _a = ansicht;
+            _ansicht = ansicht;
         }
         public void ZeichneCAD(string fenster)
         {
@@ -1620,7 +1614,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
 
             KstModulData[,] ansErgLf1;
             KstModulData[,] ansErgLf2;
-            KstAnschluss.Anschluss tmpAnschlus;
+            KstAnschluss.Anschluss anschluss;
             string zertDokTmp = "";
             int? numInList = null;
             HinweisNurQuerkraft = false;
@@ -1629,52 +1623,52 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
             if (ItemPosition.Automatik) //Automatische Modulwahl wenn checkbox markiert
             {
                 var tmpBin1 = double.NaN;
-                var tmpUin1 = double.NaN;
+                var tmpBout1 = double.NaN;
                 var tmpBin2 = double.NaN;
                 var tmpA1 = double.NaN;
 
                 // Tries every diameter × code × column combination in turn. Every combination that
                 // passes both load cases is collected, and the cheapest is chosen afterwards in
                 // SetAnschlussFelder.
-                for (var duchmessingIterator = 0; duchmessingIterator < ItemPosition.GsDurchmesserListe.Count; duchmessingIterator++)
+                for (var durchmesserIndex = 0; durchmesserIndex < ItemPosition.GsDurchmesserListe.Count; durchmesserIndex++)
                 {
                     foreach (var itemAnschlussCode in ItemPosition.ItemAnschlussCodeList)
                     {
                         var anschlussData = AnschlussTyp.GetAnschlussDaten(itemAnschlussCode);
                         string zertDoc = anschlussData.ZertDoc;
-                        var anschlusssSpalteList = AnschlussTyp.GetAnschlussSpalteList(itemAnschlussCode, ItemPosition.ItemTraegerFormToUse);
+                        var anschlussSpalteList = AnschlussTyp.GetAnschlussSpalteList(itemAnschlussCode, ItemPosition.ItemTraegerFormToUse);
 
-                        for (var duchmessingList = 0; duchmessingList < anschlusssSpalteList.Count; duchmessingList++)
+                        for (var spaltenIndex = 0; spaltenIndex < anschlussSpalteList.Count; spaltenIndex++)
                         {
-                            var anschlussSpalte = duchmessingList + 1;
-                            var gsDurchmessing = ItemPosition.GsDurchmesserListe[duchmessingIterator];
+                            var anschlussSpalte = spaltenIndex + 1;
+                            var gsDurchmesser = ItemPosition.GsDurchmesserListe[durchmesserIndex];
                             // The default distances are used for each candidate instead of the
                             // user's values, so the automatic choice does not depend on earlier
                             // manual input.
                             tmpBin1 = DefaultValueBundA.GetDefaultBin1(itemAnschlussCode, ItemPosition.ItemTraegerHoehe, ItemPosition.ItemTraegerTflange);
-                            tmpUin1 = DefaultValueBundA.GetDefaultBout1(itemAnschlussCode, ItemPosition.ItemTraegerHoehe, ItemPosition.ItemTraegerTflange);
+                            tmpBout1 = DefaultValueBundA.GetDefaultBout1(itemAnschlussCode, ItemPosition.ItemTraegerHoehe, ItemPosition.ItemTraegerTflange);
                             tmpBin2 = DefaultValueBundA.GetDefaultBin2(itemAnschlussCode, ItemPosition.ItemTraegerHoehe, ItemPosition.ItemTraegerTflange);
                             tmpA1 = DefaultValueBundA.GetDefaultAbstandA1(anschlussSpalte, ItemPosition.ItemTraegerTsteg);
 
-                            var anschlussVerfügbar = new ValidateAnschlusseVerfuegbarkeit(tmpBin1, tmpUin1, tmpA1, ItemPosition).CheckVerfuegbarkeit(itemAnschlussCode, anschlussSpalte);
+                            var anschlussVerfügbar = new ValidateAnschlusseVerfuegbarkeit(tmpBin1, tmpBout1, tmpA1, ItemPosition).CheckVerfuegbarkeit(itemAnschlussCode, anschlussSpalte);
                             if (!anschlussVerfügbar) continue;
-                            tmpAnschlus = new KstAnschluss.Anschluss(ItemPosition, itemAnschlussCode, gsDurchmessing, anschlussSpalte, tmpBin1, tmpBin2, tmpUin1, tmpA1, Isokorbdaten);
-                            ansErgLf1 = tmpAnschlus.GetKstModulData(1, ItemPosition.Einwirkungen.ItemLoadLf1Nx, ItemPosition.Einwirkungen.ItemLoadLf1My, ItemPosition.Einwirkungen.ItemLoadLf1Mz, ItemPosition.Einwirkungen.ItemLoadLf1Vy, ItemPosition.Einwirkungen.ItemLoadLf1Vz,Isokorbdaten); //++
+                            anschluss = new KstAnschluss.Anschluss(ItemPosition, itemAnschlussCode, gsDurchmesser, anschlussSpalte, tmpBin1, tmpBin2, tmpBout1, tmpA1, Isokorbdaten);
+                            ansErgLf1 = anschluss.GetKstModulData(1, ItemPosition.Einwirkungen.ItemLoadLf1Nx, ItemPosition.Einwirkungen.ItemLoadLf1My, ItemPosition.Einwirkungen.ItemLoadLf1Mz, ItemPosition.Einwirkungen.ItemLoadLf1Vy, ItemPosition.Einwirkungen.ItemLoadLf1Vz,Isokorbdaten);
                             //gibt ein gekürztes Array mit nur den belegten Modulen zurück
-                            ansErgLf2 = tmpAnschlus.GetKstModulData(2, ItemPosition.Einwirkungen.ItemLoadLf2Nx, ItemPosition.Einwirkungen.ItemLoadLf2My, ItemPosition.Einwirkungen.ItemLoadLf2Mz, ItemPosition.Einwirkungen.ItemLoadLf2Vy, ItemPosition.Einwirkungen.ItemLoadLf2Vz,Isokorbdaten); //++
+                            ansErgLf2 = anschluss.GetKstModulData(2, ItemPosition.Einwirkungen.ItemLoadLf2Nx, ItemPosition.Einwirkungen.ItemLoadLf2My, ItemPosition.Einwirkungen.ItemLoadLf2Mz, ItemPosition.Einwirkungen.ItemLoadLf2Vy, ItemPosition.Einwirkungen.ItemLoadLf2Vz,Isokorbdaten);
                             // The current code is kept as the preferred one only if it is still
                             // available with the same diameter and column count. Otherwise the
                             // first code of the list, at the first diameter, is taken.
                             if (ItemPosition.ItemAnschlussCodeList.Contains(ItemAnschlussCode))
                             {
-                                if (ItemAnschlussCode == itemAnschlussCode && ItemPosition.GsDurchmesser == ItemPosition.GsDurchmesserListe[duchmessingIterator] && ItemAnschlussSpalte == anschlussSpalte)
+                                if (ItemAnschlussCode == itemAnschlussCode && ItemPosition.GsDurchmesser == ItemPosition.GsDurchmesserListe[durchmesserIndex] && ItemAnschlussSpalte == anschlussSpalte)
                                 {
                                     tmpAnschluss = itemAnschlussCode;
                                 }
                             }
                             else
                             {
-                                if (duchmessingIterator == 0 && itemAnschlussCode == ItemPosition.ItemAnschlussCodeList[0])
+                                if (durchmesserIndex == 0 && itemAnschlussCode == ItemPosition.ItemAnschlussCodeList[0])
                                 {
                                     tmpAnschluss = itemAnschlussCode;
                                 }
@@ -1686,41 +1680,41 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
                             _minMyLf1Eingehalten = Math.Abs(ItemPosition.Einwirkungen.ItemLoadLf1My) >= 0.15 * Math.Abs(ItemPosition.Einwirkungen.ItemLoadLf1Vz);
                             _minMyLf2Eingehalten = Math.Abs(ItemPosition.Einwirkungen.ItemLoadLf2My) >= 0.15 * Math.Abs(ItemPosition.Einwirkungen.ItemLoadLf2Vz);
 
-                            bool statusLf1 = tmpAnschlus.GetStatusFürLastfall(ansErgLf1) && (anschlussData.My0 || _minMyLf1Eingehalten);
-                            bool statusLf2 = tmpAnschlus.GetStatusFürLastfall(ansErgLf2) && (anschlussData.My0 || _minMyLf2Eingehalten);
+                            bool statusLf1 = anschluss.GetStatusFürLastfall(ansErgLf1) && (anschlussData.My0 || _minMyLf1Eingehalten);
+                            bool statusLf2 = anschluss.GetStatusFürLastfall(ansErgLf2) && (anschlussData.My0 || _minMyLf2Eingehalten);
                             // Non-short-circuit &. Both statuses are already computed, so the
                             // result equals &&.
                             if (statusLf1 & statusLf2)
                             {
                                 if (zertDoc == "Zulassung")
                                 {
-                                    if (tmpOkListZulassung16[duchmessingList] == null && gsDurchmessing == 16)
-                                        tmpOkListZulassung16[duchmessingList] = new List<string>();
+                                    if (tmpOkListZulassung16[spaltenIndex] == null && gsDurchmesser == 16)
+                                        tmpOkListZulassung16[spaltenIndex] = new List<string>();
 
-                                    if (tmpOkListZulassung22[duchmessingList] == null && gsDurchmessing == 22)
-                                        tmpOkListZulassung22[duchmessingList] = new List<string>();
+                                    if (tmpOkListZulassung22[spaltenIndex] == null && gsDurchmesser == 22)
+                                        tmpOkListZulassung22[spaltenIndex] = new List<string>();
 
-                                    if (gsDurchmessing == 16)
+                                    if (gsDurchmesser == 16)
                                         // ReSharper disable once PossibleNullReferenceException
-                                        tmpOkListZulassung16[duchmessingList].Add(itemAnschlussCode);
-                                    else if (gsDurchmessing == 22)
+                                        tmpOkListZulassung16[spaltenIndex].Add(itemAnschlussCode);
+                                    else if (gsDurchmesser == 22)
                                         // ReSharper disable once PossibleNullReferenceException
-                                        tmpOkListZulassung22[duchmessingList].Add(itemAnschlussCode);
+                                        tmpOkListZulassung22[spaltenIndex].Add(itemAnschlussCode);
                                 }
                                 else
                                 {
-                                    if (tmpOkListIpe16[duchmessingList] == null && gsDurchmessing == 16)
-                                        tmpOkListIpe16[duchmessingList] = new List<string>();
+                                    if (tmpOkListIpe16[spaltenIndex] == null && gsDurchmesser == 16)
+                                        tmpOkListIpe16[spaltenIndex] = new List<string>();
 
-                                    if (tmpOkListIpe22[duchmessingList] == null && gsDurchmessing == 22)
-                                        tmpOkListIpe22[duchmessingList] = new List<string>();
+                                    if (tmpOkListIpe22[spaltenIndex] == null && gsDurchmesser == 22)
+                                        tmpOkListIpe22[spaltenIndex] = new List<string>();
 
-                                    if (gsDurchmessing == 16)
+                                    if (gsDurchmesser == 16)
                                         // ReSharper disable once PossibleNullReferenceException
-                                        tmpOkListIpe16[duchmessingList].Add(itemAnschlussCode);
-                                    else if (gsDurchmessing == 22)
+                                        tmpOkListIpe16[spaltenIndex].Add(itemAnschlussCode);
+                                    else if (gsDurchmesser == 22)
                                         // ReSharper disable once PossibleNullReferenceException
-                                        tmpOkListIpe22[duchmessingList].Add(itemAnschlussCode);
+                                        tmpOkListIpe22[spaltenIndex].Add(itemAnschlussCode);
                                 }
                             }
                         }
@@ -1749,14 +1743,14 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
                 ItemPosition.SetVonInnen = true;
                 ItemPosition.ItemAnschlussA1 = ModulAbstände.ValidiereAbstandA1(ItemAnschlussSpalte, ItemPosition.ItemTraegerTsteg, ItemPosition.ItemAnschlussA1);
 
-                tmpAnschlus = new KstAnschluss.Anschluss(ItemPosition, ItemPosition.ItemAnschlussCode, ItemPosition.GsDurchmesser, ItemPosition.Spalten, ItemPosition.ItemAnschlussBin1, ItemPosition.ItemAnschlussBin2, ItemPosition.ItemAnschlussBout1, ItemPosition.ItemAnschlussA1, Isokorbdaten);
-                ansErgLf1 = tmpAnschlus.GetKstModulData(1, ItemPosition.Einwirkungen.ItemLoadLf1Nx, ItemPosition.Einwirkungen.ItemLoadLf1My, ItemPosition.Einwirkungen.ItemLoadLf1Mz, ItemPosition.Einwirkungen.ItemLoadLf1Vy, ItemPosition.Einwirkungen.ItemLoadLf1Vz, Isokorbdaten); //++
-                ansErgLf2 = tmpAnschlus.GetKstModulData(2, ItemPosition.Einwirkungen.ItemLoadLf2Nx, ItemPosition.Einwirkungen.ItemLoadLf2My, ItemPosition.Einwirkungen.ItemLoadLf2Mz, ItemPosition.Einwirkungen.ItemLoadLf2Vy, ItemPosition.Einwirkungen.ItemLoadLf2Vz, Isokorbdaten); //++
+                anschluss = new KstAnschluss.Anschluss(ItemPosition, ItemPosition.ItemAnschlussCode, ItemPosition.GsDurchmesser, ItemPosition.Spalten, ItemPosition.ItemAnschlussBin1, ItemPosition.ItemAnschlussBin2, ItemPosition.ItemAnschlussBout1, ItemPosition.ItemAnschlussA1, Isokorbdaten);
+                ansErgLf1 = anschluss.GetKstModulData(1, ItemPosition.Einwirkungen.ItemLoadLf1Nx, ItemPosition.Einwirkungen.ItemLoadLf1My, ItemPosition.Einwirkungen.ItemLoadLf1Mz, ItemPosition.Einwirkungen.ItemLoadLf1Vy, ItemPosition.Einwirkungen.ItemLoadLf1Vz, Isokorbdaten);
+                ansErgLf2 = anschluss.GetKstModulData(2, ItemPosition.Einwirkungen.ItemLoadLf2Nx, ItemPosition.Einwirkungen.ItemLoadLf2My, ItemPosition.Einwirkungen.ItemLoadLf2Mz, ItemPosition.Einwirkungen.ItemLoadLf2Vy, ItemPosition.Einwirkungen.ItemLoadLf2Vz, Isokorbdaten);
                 // This status is overwritten a few lines further on, in SetErgebnisse.
-                AnschlussStatus = tmpAnschlus.GetStatusFürAlleLastfälle(ansErgLf1, ansErgLf2); //++
+                AnschlussStatus = anschluss.GetStatusFürAlleLastfälle(ansErgLf1, ansErgLf2);
 
-                ItemPosition.Anschluss = tmpAnschlus;
-                SetErgebnisse(tmpAnschlus); //++
+                ItemPosition.Anschluss = anschluss;
+                SetErgebnisse(anschluss);
             }
         }
 
@@ -1801,8 +1795,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
             ItemPosition.Anschluss = new KstAnschluss.Anschluss(ItemPosition, tmpCode, anschlussMod16Oder22, anschlussSpalte, ItemPosition.ItemAnschlussBin1, ItemPosition.ItemAnschlussBin2, ItemPosition.ItemAnschlussBout1, ItemPosition.ItemAnschlussA1,Isokorbdaten);
             // The return values are ignored here. SetErgebnisse then reads the results from
             // tmpAnschlussLf1/2 of the connection itself.
-            ItemPosition.Anschluss.GetKstModulData(1, ItemPosition.Einwirkungen.ItemLoadLf1Nx, ItemPosition.Einwirkungen.ItemLoadLf1My, ItemPosition.Einwirkungen.ItemLoadLf1Mz, ItemPosition.Einwirkungen.ItemLoadLf1Vy, ItemPosition.Einwirkungen.ItemLoadLf1Vz, Isokorbdaten); //++
-            ItemPosition.Anschluss.GetKstModulData(2, ItemPosition.Einwirkungen.ItemLoadLf2Nx, ItemPosition.Einwirkungen.ItemLoadLf2My, ItemPosition.Einwirkungen.ItemLoadLf2Mz, ItemPosition.Einwirkungen.ItemLoadLf2Vy, ItemPosition.Einwirkungen.ItemLoadLf2Vz, Isokorbdaten); //++
+            ItemPosition.Anschluss.GetKstModulData(1, ItemPosition.Einwirkungen.ItemLoadLf1Nx, ItemPosition.Einwirkungen.ItemLoadLf1My, ItemPosition.Einwirkungen.ItemLoadLf1Mz, ItemPosition.Einwirkungen.ItemLoadLf1Vy, ItemPosition.Einwirkungen.ItemLoadLf1Vz, Isokorbdaten);
+            ItemPosition.Anschluss.GetKstModulData(2, ItemPosition.Einwirkungen.ItemLoadLf2Nx, ItemPosition.Einwirkungen.ItemLoadLf2My, ItemPosition.Einwirkungen.ItemLoadLf2Mz, ItemPosition.Einwirkungen.ItemLoadLf2Vy, ItemPosition.Einwirkungen.ItemLoadLf2Vz, Isokorbdaten);
 
             SetErgebnisse(ItemPosition.Anschluss);
         }
@@ -1811,8 +1805,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
 
         private void SetErgebnisse(KstAnschluss.Anschluss anschluss)
         {
-            AnschlussErgLf1 = anschluss.tmpAnschlussLf1; //++
-            AnschlussErgLf2 = anschluss.tmpAnschlussLf2; //++
+            AnschlussErgLf1 = anschluss.tmpAnschlussLf1;
+            AnschlussErgLf2 = anschluss.tmpAnschlussLf2;
 
             // Same minimum moment rule as in the automatic search: |My| ≥ 0.15·|Vz|.
             _minMyLf1Eingehalten = Math.Abs(ItemPosition.Einwirkungen.ItemLoadLf1My) >= 0.15 * Math.Abs(ItemPosition.Einwirkungen.ItemLoadLf1Vz);
@@ -1830,12 +1824,12 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
                 // ReSharper disable once ArrangeRedundantParentheses
                 (!ItemPosition.Anschluss.Eigenschaften.My0 && !ItemPosition.Anschluss.GetStatusFürLastfall(ItemPosition.Anschluss.tmpAnschlussLf2) && !_minMyLf2Eingehalten);
 
-            _gesamtAusnutzungLf1 = anschluss.BerechneMaxAusnutzung(AnschlussErgLf1); //++
-            _gesamtAusnutzungLf2 = anschluss.BerechneMaxAusnutzung(AnschlussErgLf2); //++
+            _gesamtAusnutzungLf1 = anschluss.BerechneMaxAusnutzung(AnschlussErgLf1);
+            _gesamtAusnutzungLf2 = anschluss.BerechneMaxAusnutzung(AnschlussErgLf2);
             // The module and spacer counts are taken from load case 1 only, and they depend on the
             // overall status.
-            ItemPosition.Anschluss.SetzeModulAnzahl(AnschlussStatus, ItemPosition.Anschluss.tmpAnschlussLf1);//++
-            ItemPosition.Anschluss.SetzeAnzahlDzwst(AnschlussStatus, ItemPosition.Anschluss.tmpAnschlussLf1); //++
+            ItemPosition.Anschluss.SetzeModulAnzahl(AnschlussStatus, ItemPosition.Anschluss.tmpAnschlussLf1);
+            ItemPosition.Anschluss.SetzeAnzahlDzwst(AnschlussStatus, ItemPosition.Anschluss.tmpAnschlussLf1);
         }
 
         /// <summary>
@@ -1852,11 +1846,6 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
             double last = 0;
             double thisLoad;
 
-            double bin = 54.3;
-            double bout = 134.9;
-            double bInBTO = 62.8;
-            double bOutBTO = 157.6;
-
             //Im tOkListZul16  ist für ein Anschlusscode mit 2 Modulspalten eine Liste gegeben, bei der 2 Module verfügbar sind
             for (var i = 0; i < tOkListZul16.GetLength(0); i++)
             {
@@ -1866,7 +1855,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
                 {
                     var anschlussDaten = AnschlussTyp.GetAnschlussDaten(s);
                     //kurze Berechnung für die Tragstufenwahl Z16, wie anschlussext16, ist eine relative Wichtung der Anschlüsse untereinander
-                    thisLoad = (anschlussDaten.KstZn * bin) + (anschlussDaten.KstQn * bout);
+                    thisLoad = (anschlussDaten.KstZn * ModulPreis.Z16Wert) + (anschlussDaten.KstQn * ModulPreis.Q16Wert);
                     if (tmpCode == "" || thisLoad < last)
                     {
                         last = thisLoad;
@@ -1892,7 +1881,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
                 {
                     var anschlussDaten = AnschlussTyp.GetAnschlussDaten(s);
                     //kurze Berechnung für die Tragstufenwahl Z22
-                    thisLoad = (anschlussDaten.KstZn * bInBTO) + (anschlussDaten.KstQn * bOutBTO);
+                    thisLoad = (anschlussDaten.KstZn * ModulPreis.Z22Wert) + (anschlussDaten.KstQn * ModulPreis.Q22Wert);
                     if (tmpCode == "" || thisLoad < last)
                     {
                         last = thisLoad;
@@ -1918,7 +1907,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
                     {
                         var anschlussDaten = AnschlussTyp.GetAnschlussDaten(s);
                         //kurze Berechnung für die Tragstufenwahl Z16
-                        thisLoad = (anschlussDaten.KstZn * bin) + (anschlussDaten.KstQn * bout);
+                        thisLoad = (anschlussDaten.KstZn * ModulPreis.Z16Wert) + (anschlussDaten.KstQn * ModulPreis.Q16Wert);
                         if (tmpCode == "" || thisLoad < last)
                         {
                             last = thisLoad;
@@ -1940,7 +1929,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main
                     {
                         var anschlussDaten = AnschlussTyp.GetAnschlussDaten(s);
                         //kurze Berechnung für die Tragstufenwahl Z22
-                        thisLoad = (anschlussDaten.KstZn * bInBTO) + (anschlussDaten.KstQn * bOutBTO);
+                        thisLoad = (anschlussDaten.KstZn * ModulPreis.Z22Wert) + (anschlussDaten.KstQn * ModulPreis.Q22Wert);
                         if (tmpCode == "" || thisLoad < last)
                         {
                             last = thisLoad;
