@@ -41,7 +41,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
             /// These fields are refilled from the item on every GetKstAvailableList call. The
             /// private filter steps read them instead of taking parameters.
             /// </summary>
-            private int _normToUSe;
+            private int _normToUse;
             private int _aktTraegerFormToUse;
 
             private double _myLf1;
@@ -83,7 +83,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
         {
             #region Variablen
 
-            _normToUSe = aktPos.ItemNormToUse;
+            _normToUse = aktPos.ItemNormToUse;
             _aktTraegerFormToUse = aktPos.ItemTraegerFormToUse;
             _spalten = aktPos.Spalten;
 
@@ -128,9 +128,9 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
             // The same lookup is run twice, so the two lists are separate instances. returnList is
             // passed as the list each step iterates. tempList is passed as the list entries are
             // removed from, so removing never changes a list while it is being iterated.
-            var returnList = AnschlussTyp.GetAnschlussCodeList(_aktTraegerFormToUse, _normToUSe);
+            var returnList = AnschlussTyp.GetAnschlussCodeList(_aktTraegerFormToUse, _normToUse);
 
-            var tempList = AnschlussTyp.GetAnschlussCodeList(_aktTraegerFormToUse, _normToUSe);
+            var tempList = AnschlussTyp.GetAnschlussCodeList(_aktTraegerFormToUse, _normToUse);
             #endregion
 
             #region Kill Not Possibles
@@ -166,25 +166,25 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
         /// column count. Girder shapes 0 to 3 read isI, isU, isR and isO. Any other shape removes
         /// nothing.
         /// </summary>
-        private void EntferneSpaltenNichtMöglicheAnschlüsse(List<string> dummyList, List<string> tempList)
+        private void EntferneSpaltenNichtMöglicheAnschlüsse(List<string> tempList, List<string> returnList)
         {
-            foreach (var anschlusscode in tempList)
+            foreach (var anschlusscode in returnList)
             {
                 var adat = AnschlussTyp.GetAnschlussDaten(anschlusscode);
 
                 switch (_aktTraegerFormToUse)
                 {
                     case 0:
-                        if (adat.isI < _spalten) dummyList.Remove(anschlusscode);
+                        if (adat.isI < _spalten) tempList.Remove(anschlusscode);
                         break;
                     case 1:
-                        if (adat.isU < _spalten) dummyList.Remove(anschlusscode);
+                        if (adat.isU < _spalten) tempList.Remove(anschlusscode);
                         break;
                     case 2:
-                        if (adat.isR < _spalten) dummyList.Remove(anschlusscode);
+                        if (adat.isR < _spalten) tempList.Remove(anschlusscode);
                         break;
                     case 3:
-                        if (adat.isO < _spalten) dummyList.Remove(anschlusscode);
+                        if (adat.isO < _spalten) tempList.Remove(anschlusscode);
                         break;
                 }
             }
@@ -194,15 +194,15 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
         /// Only applies to girder shape 1. The web thickness counts twice, and the U distance
         /// counts once, against the available width.
         /// </summary>
-        private void EntferneHorizontalNichtMöglicheAnschlüsse(List<string> dummyList, List<string> tempList)
+        private void EntferneHorizontalNichtMöglicheAnschlüsse(List<string> tempList, List<string> returnList)
         {
             if (_aktTraegerFormToUse != 1) return;
 
-            foreach (var anschlusscode in tempList)
+            foreach (var anschlusscode in returnList)
             {
                 var adat = AnschlussTyp.GetAnschlussDaten(anschlusscode);
                 // IsGeneralType
-                if (adat.Mod3 == 0.ToString() && adat.Mod4 == 0.ToString() && adat.Mod5 == 0.ToString() && adat.Mod6 == 0.ToString() && adat.Mod7 == 0.ToString() && adat.Mod8 == 0.ToString() && adat.Mod9 == 0.ToString())
+                if (adat.Mod3 == "0" && adat.Mod4 == "0" && adat.Mod5 == "0" && adat.Mod6 == "0" && adat.Mod7 == "0" && adat.Mod8 == "0" && adat.Mod9 == "0")
                     continue;
 
                 // One column: the code is removed when 50 - 2 * web - U distance < 0. For example,
@@ -212,18 +212,18 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
                 {
                     case 1:
                         if ((50 - 2 * _tSteg - _uAbstand) < 0)
-                            dummyList.Remove(anschlusscode);
+                            tempList.Remove(anschlusscode);
                         break;
                     case 2:
                         if ((_bhorizontal - KstModulParameter.Modulmaße.ModulAbstandGew - 50 - 2 * _tSteg - _uAbstand) < 0)
-                            dummyList.Remove(anschlusscode);
+                            tempList.Remove(anschlusscode);
                         break;
                 }
 
             }
             // The survivors are copied back into the iterated list, so an empty result is seen.
-            tempList.Clear();
-            tempList.AddRange(dummyList);
+            returnList.Clear();
+            returnList.AddRange(tempList);
         }
 
         /// <summary>
@@ -231,9 +231,9 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
         /// needed is built from the edge offsets plus the module heights. Like the horizontal step,
         /// this one also copies the survivors back into the iterated list itself.
         /// </summary>
-        private void EntferneVertikalNichtMöglicheAnschlüsse(List<string> dummyList, List<string> tempList)
+        private void EntferneVertikalNichtMöglicheAnschlüsse(List<string> tempList, List<string> returnList)
         {
-            foreach (var anschlusscode in tempList)
+            foreach (var anschlusscode in returnList)
             {
                 switch (anschlusscode)
                 {
@@ -244,8 +244,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
                         // With the offset at 37, the girder must be at least 74 high.
                         if (_tHoehe < 2 * _bin1SingleDef)
                     {
-                        if (dummyList.Contains(anschlusscode))
-                            dummyList.Remove(anschlusscode);
+                        if (tempList.Contains(anschlusscode))
+                            tempList.Remove(anschlusscode);
                     }
                     break;
 
@@ -254,32 +254,32 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
                     // height.
                     if (_tHoehe < 2 * _bin1SingleDef + KstModulParameter.Modulmaße.KstZHöhe)
                     {
-                        if (dummyList.Contains(anschlusscode))
-                            dummyList.Remove(anschlusscode);
+                        if (tempList.Contains(anschlusscode))
+                            tempList.Remove(anschlusscode);
                     }
                     break;
 
                 case "-|-QQ-|-":
                     if (_tHoehe < 2 * _bin1SingleDef + KstModulParameter.Modulmaße.KstQHöhe)
                     {
-                        if (dummyList.Contains(anschlusscode))
-                            dummyList.Remove(anschlusscode);
+                        if (tempList.Contains(anschlusscode))
+                            tempList.Remove(anschlusscode);
                     }
                     break;
 
                 case "-|-ZZZ-|-":
                     if (_tHoehe < 2 * _bin1SingleDef + 2 * KstModulParameter.Modulmaße.KstZHöhe)
                     {
-                        if (dummyList.Contains(anschlusscode))
-                            dummyList.Remove(anschlusscode);
+                        if (tempList.Contains(anschlusscode))
+                            tempList.Remove(anschlusscode);
                     }
                     break;
 
                 case "-|-QQQ-|-":
                     if (_tHoehe < 2 * _bin1SingleDef + 2 * KstModulParameter.Modulmaße.KstQHöhe)
                     {
-                        if (dummyList.Contains(anschlusscode))
-                            dummyList.Remove(anschlusscode);
+                        if (tempList.Contains(anschlusscode))
+                            tempList.Remove(anschlusscode);
                     }
                     break;
 
@@ -290,8 +290,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
                     // heights.
                     if (_tHoehe < 2 * _bin1SingleDef + (KstModulParameter.Modulmaße.KstQHöhe + KstModulParameter.Modulmaße.KstZHöhe) / 2)
                     {
-                        if (dummyList.Contains(anschlusscode))
-                            dummyList.Remove(anschlusscode);
+                        if (tempList.Contains(anschlusscode))
+                            tempList.Remove(anschlusscode);
                     }
                     break;
 
@@ -299,8 +299,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
 
                     if (_tHoehe < 2 * _bin1SingleDef + (KstModulParameter.Modulmaße.KstQHöhe + KstModulParameter.Modulmaße.KstQHöhe) / 2)
                     {
-                        if (dummyList.Contains(anschlusscode))
-                            dummyList.Remove(anschlusscode);
+                        if (tempList.Contains(anschlusscode))
+                            tempList.Remove(anschlusscode);
                     }
                     break;
 
@@ -315,8 +315,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
                     // offset.
                     if (_tHoehe < (_bin1SingleDef + KstModulParameter.Modulmaße.KstQHöhe - _bout1SingleDef))
                     {
-                        if (dummyList.Contains(anschlusscode))
-                            dummyList.Remove(anschlusscode);
+                        if (tempList.Contains(anschlusscode))
+                            tempList.Remove(anschlusscode);
                     }
                     break;
 
@@ -326,16 +326,16 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
                     // one.
                     if (_tHoehe < 2 * _bin1DoubleDef + (KstModulParameter.Modulmaße.KstQHöhe + KstModulParameter.Modulmaße.KstZHöhe) / 2)
                     {
-                        if (dummyList.Contains(anschlusscode))
-                            dummyList.Remove(anschlusscode);
+                        if (tempList.Contains(anschlusscode))
+                            tempList.Remove(anschlusscode);
                     }
                     break;
 
                 case "Q|QQ|Q":
                     if (_tHoehe < 2 * _bin1DoubleDef + (KstModulParameter.Modulmaße.KstQHöhe + KstModulParameter.Modulmaße.KstQHöhe) / 2)
                     {
-                        if (dummyList.Contains(anschlusscode))
-                            dummyList.Remove(anschlusscode);
+                        if (tempList.Contains(anschlusscode))
+                            tempList.Remove(anschlusscode);
                     }
                     break;
                 case "Z|-Q|Q":
@@ -344,8 +344,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
                 case "Q|Q-|Q":
                     if (_tHoehe < (_bin1DoubleDef + KstModulParameter.Modulmaße.KstQHöhe - _bout1SingleDef))
                     {
-                        if (dummyList.Contains(anschlusscode))
-                            dummyList.Remove(anschlusscode);
+                        if (tempList.Contains(anschlusscode))
+                            tempList.Remove(anschlusscode);
                     }
                     break;
                 case "Z|-QQ|Q":
@@ -354,8 +354,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
                 case "Q|QQ-|Q":
                     if (_tHoehe < (_bin1DoubleDef + KstModulParameter.Modulmaße.KstQHöhe * 2 - _bout1SingleDef))
                     {
-                        if (dummyList.Contains(anschlusscode))
-                            dummyList.Remove(anschlusscode);
+                        if (tempList.Contains(anschlusscode))
+                            tempList.Remove(anschlusscode);
                     }
                     break;
 
@@ -365,8 +365,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
                     // Half the girder height is compared with one Q height minus the outer offset.
                     if (_tHoehe / 2 < KstModulParameter.Modulmaße.KstQHöhe / 2 + KstModulParameter.Modulmaße.KstQHöhe / 2 - _bout1SingleDef)
                     {
-                        if (dummyList.Contains(anschlusscode))
-                            dummyList.Remove(anschlusscode);
+                        if (tempList.Contains(anschlusscode))
+                            tempList.Remove(anschlusscode);
                     }
                     break;
 
@@ -375,8 +375,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
                 case "Q|-QQ-|Q":
                     if (_tHoehe / 2< KstModulParameter.Modulmaße.KstQHöhe + KstModulParameter.Modulmaße.KstQHöhe / 2 - _bout1SingleDef)
                     {
-                        if (dummyList.Contains(anschlusscode))
-                            dummyList.Remove(anschlusscode);
+                        if (tempList.Contains(anschlusscode))
+                            tempList.Remove(anschlusscode);
                     }
                     break;
 
@@ -400,17 +400,17 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
             }
             // Both branches leave the iterated list equal to the survivors. An empty result leaves
             // it empty.
-            if (dummyList.Count != 0)
+            if (tempList.Count != 0)
             {
-                tempList.Clear();
-                foreach (var anschlusscode in dummyList)
+                returnList.Clear();
+                foreach (var anschlusscode in tempList)
                 {
-                    tempList.Add(anschlusscode);
+                    returnList.Add(anschlusscode);
                 }
             }
             else
             {
-                tempList.Clear();
+                returnList.Clear();
             }
 
         }
@@ -420,46 +420,46 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
         /// before this step. Any emptying done here stays silent. With no load at all, nothing is
         /// removed.
         /// </summary>
-        private void EntferneEinwirkungsartNichtMöglicheAnschlüsse(List<string> dummyList, List<string> tempList)
+        private void EntferneEinwirkungsartNichtMöglicheAnschlüsse(List<string> tempList, List<string> returnList)
         {
             if (!KeinEinwirkung() && !NurNormalKraefte())
             {
-                foreach (var anschlusscode in tempList)
+                foreach (var anschlusscode in returnList)
                 {
                     var adat = AnschlussTyp.GetAnschlussDaten(anschlusscode);
                     // The XOR removes a code whenever the presence of My disagrees with the code's
                     // My0 flag. This works in both directions, unlike the Mz, Qz and Qy checks
                     // below, which only remove when that load is present.
-                    if (KeinMomentY() ^ adat.My0) dummyList.Remove(anschlusscode);
-                    else if (!KeinMomentZ() & adat.Mz0) dummyList.Remove(anschlusscode);
-                    else if (!KeinQuerkraftZ() & adat.Qz0) dummyList.Remove(anschlusscode);
-                    else if (!KeinQuerkraftY() & adat.Qy0) dummyList.Remove(anschlusscode);
+                    if (KeinMomentY() ^ adat.My0) tempList.Remove(anschlusscode);
+                    else if (!KeinMomentZ() & adat.Mz0) tempList.Remove(anschlusscode);
+                    else if (!KeinQuerkraftZ() & adat.Qz0) tempList.Remove(anschlusscode);
+                    else if (!KeinQuerkraftY() & adat.Qy0) tempList.Remove(anschlusscode);
                 }
             }
             else if (NurNormalKraefte())
             {
                 // remove all not normal force capable connections or not symmetric
-                foreach (var anschlusscode in tempList)
+                foreach (var anschlusscode in returnList)
                 {
                     var adat = AnschlussTyp.GetAnschlussDaten(anschlusscode);
                     // For axial-only loading, a code is removed if it carries both Qn and Zn or if
                     // its display code is not a mirror image.
-                    if ((adat.KstQn != 0 & adat.KstZn != 0) | !IstSymmetrisch(adat.DisplayCode)) dummyList.Remove(anschlusscode);
+                    if ((adat.KstQn != 0 & adat.KstZn != 0) | !IstSymmetrisch(adat.DisplayCode)) tempList.Remove(anschlusscode);
                 }
               
             }
 
-            if (dummyList.Count != 0)
+            if (tempList.Count != 0)
             {
-                tempList.Clear();
-                foreach (var anschlusscode in dummyList)
+                returnList.Clear();
+                foreach (var anschlusscode in tempList)
                 {
-                    tempList.Add(anschlusscode);
+                    returnList.Add(anschlusscode);
                 }
             }
             else
             {
-                tempList.Clear();
+                returnList.Clear();
             }
         }
 
@@ -518,12 +518,12 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstSearch
         /// </summary>
         private Boolean IstSymmetrisch(string val)
         {
-            for (int i = 0; i < Convert.ToInt32(val.Length/2); i++)
+            for (int i = 0; i < val.Length / 2; i++)
             {
                 string firstHalfVal = val.Substring(i, 1);
-                string secongHalfVal = val.Substring(val.Length - 1 - i, 1);
+                string secondHalfVal = val.Substring(val.Length - 1 - i, 1);
 
-                if (firstHalfVal != secongHalfVal) return false;
+                if (firstHalfVal != secondHalfVal) return false;
             }
             return true;
         }
