@@ -13,10 +13,10 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 	    {
 		    // Lower bounds include the flange thickness; x60 is at least x25 and otherwise half of
 		    // the Q module height plus flange.
-		    var x25 = (25 + tFlange);
+		    var x25 = (AbstaendRegelnModule.Bin1SingleMin + tFlange);
 			var x60 = Math.Max(x25, (KstModulParameter.Modulmaße.KstQHöhe + tFlange) / 2);
 			// In two-column layouts bin1 is capped at 100 plus the flange.
-			var x100 = (100 + tFlange);
+			var x100 = (AbstaendRegelnModule.Bin1Max + tFlange);
 
 			double r;
 			switch (anschlussTyp)
@@ -236,7 +236,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 		{
 			// Lower bound for combination codes is 25 or half of the Q height minus the flange,
 			// whichever is larger.
-			var x25 = Math.Max(25,(KstModulParameter.Modulmaße.KstQHöhe - tFlange)/2);
+			var x25 = Math.Max(AbstaendRegelnModule.Bout1SingleMin,(KstModulParameter.Modulmaße.KstQHöhe - tFlange)/2);
 
 			double r;
 			switch (anschlussTyp)
@@ -266,10 +266,10 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 				case "Z|--|Q":
 				case "Q|--|Z":
 				case "Q|--|Q":
-					if (x < 25)
-						r = 25;
-					else if (x > 100)
-						r = 100;
+					if (x < AbstaendRegelnModule.Bout1SingleMin)
+						r = AbstaendRegelnModule.Bout1SingleMin;
+					else if (x > AbstaendRegelnModule.Bout1Max)
+						r = AbstaendRegelnModule.Bout1Max;
 					else
 						r = x;
 					break;
@@ -281,8 +281,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 				case "Q|QQ|Q":
 					if (x < x25)
 						r = x25;
-					else if (x > 100)
-						r = 100;
+					else if (x > AbstaendRegelnModule.Bout1Max)
+						r = AbstaendRegelnModule.Bout1Max;
 					else
 						r = x;
 					break;
@@ -297,8 +297,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 				case "Q|QQ-|Q":
 					if (x < x25)
 						r = x25;
-					else if (x > 100)
-						r = 100;
+					else if (x > AbstaendRegelnModule.Bout1Max)
+						r = AbstaendRegelnModule.Bout1Max;
 					else
 						r = x;
 					break;
@@ -308,10 +308,10 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 				case "Z|-QQ-|Q":
 				case "Q|-QQ-|Z":
 				case "Q|-QQ-|Q":
-					if (x < 25)
-						r = 25;
-					else if (x > 100)
-						r = 100;
+					if (x < AbstaendRegelnModule.Bout1SingleMin)
+						r = AbstaendRegelnModule.Bout1SingleMin;
+					else if (x > AbstaendRegelnModule.Bout1Max)
+						r = AbstaendRegelnModule.Bout1Max;
 					else
 						r = x;
 					break;
@@ -333,12 +333,12 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 			if (anzSpalte == 2)
 			{
 			     // The lower bound rises to 180 when the Q module height is 80 or more.
-			     double r25 = KstModulParameter.Modulmaße.KstQHöhe < 80 ? 150 : 180;
+			     double a1Min = KstModulParameter.Modulmaße.KstQHöhe < 80 ? 150 : AbstaendRegelnModule.A1Min;
 
-				if (x < r25)
-					return r25;
-				if (x > 230) 
-					return 230;
+				if (x < a1Min)
+					return a1Min;
+				if (x > AbstaendRegelnModule.A1Max) 
+					return AbstaendRegelnModule.A1Max;
 				return x;
 			}
 			return 0;

@@ -16,11 +16,11 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 		private readonly double _bout1;
 		private readonly double _a1;
 
-		private readonly double _obj60 = KstModulParameter.Modulmaße.KstZHöhe;
-		private readonly double _obj80 = KstModulParameter.Modulmaße.KstQHöhe;
+		private readonly double _zHöhe = KstModulParameter.Modulmaße.KstZHöhe;
+		private readonly double _qHöhe = KstModulParameter.Modulmaße.KstQHöhe;
 
-		private readonly double _objGewAbstand = 100;
-		private readonly double _aStegGew = 25;
+		private readonly double _objGewAbstand = AbstaendRegelnModule.ObjGewAbstand;
+		private readonly double _aStegGew = AbstaendRegelnModule.AbstandStegGewMin;
 
 		public ValidateAnschlusseVerfuegbarkeit(double bin1, double bout1, double a1, ItemData aktPos)
 		{
@@ -30,8 +30,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 			_tAbstandUu = aktPos.ItemTraegerUu;
 			// Without insulation both module heights are taken 20 smaller, so the vertical checks
 			// below see the reduced heights.
-			_obj60 = aktPos.OhneDaemmung ? _obj60 - 20 : _obj60;
-			_obj80 = aktPos.OhneDaemmung ? _obj80 - 20 : _obj80;
+			_zHöhe = aktPos.OhneDaemmung ? _zHöhe - 20 : _zHöhe;
+			_qHöhe = aktPos.OhneDaemmung ? _qHöhe - 20 : _qHöhe;
 
 			_bin1 = bin1;
 			_bout1 = bout1;
@@ -67,32 +67,32 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 				case "-|-ZZ-|-":
 					// bin1 is recomputed here, without changing the stored one, so the two edge
 					// distances plus one module fill the height exactly, which makes the check pass.
-					bin1 = (_tHoehe - _obj60) / 2;
-					if (_tHoehe < 2 * bin1 + _obj60)
+					bin1 = (_tHoehe - _zHöhe) / 2;
+					if (_tHoehe < 2 * bin1 + _zHöhe)
 						r = false;
 					break;
 				case "-|-QQ-|-":
 					// bin1 is recomputed as half the height minus one module; the check then needs
-					// tHoehe >= tHoehe - _obj80, which holds for any non-negative module height.
-					bin1 = _tHoehe / 2 - _obj80;
-					if (_tHoehe < (2 * bin1) + _obj80)
+					// tHoehe >= tHoehe - _qHöhe, which holds for any non-negative module height.
+					bin1 = _tHoehe / 2 - _qHöhe;
+					if (_tHoehe < (2 * bin1) + _qHöhe)
 						r = false;
 					break;
 				case "-|-ZZZ-|-":
-					if (_tHoehe < (2 * _bin1) + 2 * _obj60)
+					if (_tHoehe < (2 * _bin1) + 2 * _zHöhe)
 						r = false;
 					break;
 				case "-|-QQQ-|-":
-					if (_tHoehe < (2 * _bin1) + 2 * _obj80)
+					if (_tHoehe < (2 * _bin1) + 2 * _qHöhe)
 						r = false;
 					break;
 				case "-|ZQ|-":
 				case "-|QZ|-":
-					if (_tHoehe < (2 * _bin1) + (_obj80 + _obj60) / 2)
+					if (_tHoehe < (2 * _bin1) + (_qHöhe + _zHöhe) / 2)
 						r = false;
 					break;
 				case "-|QQ|-":
-					if (_tHoehe < (2 * _bin1) + (_obj80 + _obj80) / 2)
+					if (_tHoehe < (2 * _bin1) + (_qHöhe + _qHöhe) / 2)
 						r = false;
 					break;
 				case "Z|-Q|-":
@@ -103,7 +103,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 				case "-|Q-|Q":
 					// For these codes the outer distance bout1 reduces the height the module
 					// needs.
-					if (_tHoehe < _bin1 + _obj80 - _bout1)
+					if (_tHoehe < _bin1 + _qHöhe - _bout1)
 						r = false;
 					break;
 				#endregion
@@ -112,25 +112,25 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 
 				case "Z|ZQ|Q":
 				case "Q|QZ|Z":
-					if (_tHoehe < 2 * _bin1 + (_obj80 + _obj60) / 2)
+					if (_tHoehe < 2 * _bin1 + (_qHöhe + _zHöhe) / 2)
 						r = false;
 					break;
 				case "Q|QQ|Q":
-					if (_tHoehe < 2 * _bin1 + (_obj80 + _obj80) / 2)
+					if (_tHoehe < 2 * _bin1 + (_qHöhe + _qHöhe) / 2)
 						r = false;
 					break;
 				case "Z|-Q|Q":
 				case "Q|-Q|Q":
 				case "Q|Q-|Z":
 				case "Q|Q-|Q":
-					if (_tHoehe < _bin1 + _obj80 - _bout1)
+					if (_tHoehe < _bin1 + _qHöhe - _bout1)
 						r = false;
 					break;
 				case "Z|-QQ|Q":
 				case "Q|-QQ|Q":
 				case "Q|QQ-|Z":
 				case "Q|QQ-|Q":
-					if (_tHoehe < _bin1 + _obj80 * 2 - _bout1)
+					if (_tHoehe < _bin1 + _qHöhe * 2 - _bout1)
 						r = false;
 					break;
 				#endregion
@@ -142,13 +142,13 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 				case "Q|-Q-|Q":
 					// Both sides are halved: the half height must reach one module height minus
 					// bout1.
-					if (_tHoehe / 2 < (_obj80 / 2) + (_obj80 / 2) - _bout1)
+					if (_tHoehe / 2 < (_qHöhe / 2) + (_qHöhe / 2) - _bout1)
 						r = false;
 					break;
 				case "Z|-QQ-|Q":
 				case "Q|-QQ-|Z":
 				case "Q|-QQ-|Q":
-					if (_tHoehe / 2 < _obj80 + (_obj80 / 2) - _bout1)
+					if (_tHoehe / 2 < _qHöhe + (_qHöhe / 2) - _bout1)
 						r = false;
 					break;
 				#endregion

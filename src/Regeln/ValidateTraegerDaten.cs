@@ -6,8 +6,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
 	{
 		#region [Private Member]
 		private static double _maxTraegerAbstandUu;
-		private static double _bin1Single = 25;
-		private static double _objGewAbstand = 100;
+		private static double _bin1Single = AbstaendRegelnModule.Bin1SingleMin;
+		private static double _objGewAbstand = AbstaendRegelnModule.ObjGewAbstand;
 		#endregion
 
 		/// <summary>
