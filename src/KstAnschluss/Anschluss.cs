@@ -262,8 +262,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstAnschluss
                         }
                         else
                         {
-                            NachweisKstQModul q1Modul = new NachweisKstQModul(tmpAnschluss[i, j]);
-                            q1Modul.MachNachweisQ(nx, mz, _ez, _nGew);
+                            NachweisKstQModul qModul = new NachweisKstQModul(tmpAnschluss[i, j]);
+                            qModul.MachNachweisQ(nx, mz, _ez, _nGew);
                         }
                     }
                 }
@@ -389,10 +389,10 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstAnschluss
             AnzahlSv22Module = 0;
             AnzahlSn16Module = 0;
             AnzahlSn22Module = 0;
-            String typSn1 = "";
-            String typSn2 = "";
-            String nameTypSn = "";
-            String nameTypSv = "";
+            String nameSn = "";
+            String nameAltSn = "";
+            String nameSv = "";
+            String nameAltSv = "";
             String bestellBezSn = "";
             String bestellBezSv = "";
             if (status && ansErg != null)
@@ -410,8 +410,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstAnschluss
                                 // The names come from the last module of each type found in scan
                                 // order.
                                 BestellbezeichnungAltSn = ansErg[i, j].ModBestellBezeichnungAlt;
-                                typSn1 = ansErg[i, j].ModName;
-                                typSn2 = ansErg[i, j].ModNameMitTragstufeAlt;
+                                nameSn = ansErg[i, j].ModName;
+                                nameAltSn = ansErg[i, j].ModNameMitTragstufeAlt;
                                 bestellBezSn = ansErg[i, j].ModBestellBezeichnung;
                             }
                             else if (ansErg[i, j].ModType == "Q")
@@ -419,10 +419,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstAnschluss
                                 if (_gsDurchmesser == 16) AnzahlSv16Module += 1;
                                 if (_gsDurchmesser == 22) AnzahlSv22Module += 1;
                                 BestellbezeichnungAltSv = ansErg[i, j].ModBestellBezeichnungAlt;
-                                // nameTypSn holds the "Q" module's name and is used for the Sv
-                                // part of the string.
-                                nameTypSn = ansErg[i, j].ModName;
-                                nameTypSv = ansErg[i, j].ModNameMitTragstufeAlt;
+                                nameSv = ansErg[i, j].ModName;
+                                nameAltSv = ansErg[i, j].ModNameMitTragstufeAlt;
                                 bestellBezSv = ansErg[i, j].ModBestellBezeichnung;
                             }
                         }
@@ -433,17 +431,17 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstAnschluss
             AnzahlTypSv = Math.Max(AnzahlSv16Module, AnzahlSv22Module);
             BestellbezeichnungSn = bestellBezSn;
             BestellbezeichnungSv = bestellBezSv;
-            typSn2 = typSn2 == "" ? "" : " (" + typSn2 + ")";
-            nameTypSv = nameTypSv == "" ? "" : " (" + nameTypSv + ")";
+            nameAltSn = nameAltSn == "" ? "" : " (" + nameAltSn + ")";
+            nameAltSv = nameAltSv == "" ? "" : " (" + nameAltSv + ")";
             // Gives "n x Name (Alt)" for one type, both parts joined by " | ", or an empty string
             // when there are no modules. Example: "4 x A (B) | 2 x C (D)".
             ModulAnzahlstr = AnzahlTypSn == 0 && AnzahlTypSv != 0
-                ? AnzahlTypSv + " x " + nameTypSn + nameTypSv
+                ? AnzahlTypSv + " x " + nameSv + nameAltSv
                 : AnzahlTypSv == 0 && AnzahlTypSn != 0
-                    ? AnzahlTypSn + " x " + typSn1 + typSn2
+                    ? AnzahlTypSn + " x " + nameSn + nameAltSn
                     : AnzahlTypSv == 0 && AnzahlTypSn == 0
                         ? ""
-                        : AnzahlTypSn + " x " + typSn1 + typSn2 + " | " + AnzahlTypSv + " x " + nameTypSn + nameTypSv;
+                        : AnzahlTypSn + " x " + nameSn + nameAltSn + " | " + AnzahlTypSv + " x " + nameSv + nameAltSv;
 
         }
 

@@ -38,8 +38,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
             ModDaten.NachweisMod_vRd_OK = false;
             ModDaten.NachweisMod_vyRd_OK = false;
 
-            double gewteilVd = ModDaten.Mod_V_y_Ed;
-            double gewteilN = ModDaten.Mod_V_z_Ed;
+            double vy = ModDaten.Mod_V_y_Ed;
+            double vz = ModDaten.Mod_V_z_Ed;
 
             // The design resistance takes the sign of the acting force, so the ratio stays
             // positive; a zero force counts as positive (tension).
@@ -48,7 +48,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
 
             ModDaten.Mod_V_y_Rd = (ModDaten.Mod_C_VD_Rd / 2);
             // The remaining z shear capacity is what Mod_V_Rd leaves after the y shear share.
-            ModDaten.Mod_V_z_Rd = ModDaten.Mod_V_Rd - Math.Abs(gewteilVd);
+            ModDaten.Mod_V_z_Rd = ModDaten.Mod_V_Rd - Math.Abs(vy);
 
             ModDaten.Mod_N_Ed_Mz_Rd = (ModDaten.Mod_C_N_Rd / 2);
 
@@ -65,13 +65,13 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
             // With no shear resistance the ratio is 0 only when no shear acts either; otherwise
             // 999 marks the check as failed.
             if (ModDaten.Mod_V_Rd > 0.001)
-                ModDaten.NachweisMod_vRd = (Math.Abs(gewteilVd) + Math.Abs(gewteilN)) / ModDaten.Mod_V_Rd;
-            else if (Math.Abs(ModDaten.Mod_V_Rd) < 0.001 && Math.Abs(ModDaten.Mod_V_z_Ed) < 0.001 && Math.Abs(gewteilVd) < 0.001)
+                ModDaten.NachweisMod_vRd = (Math.Abs(vy) + Math.Abs(vz)) / ModDaten.Mod_V_Rd;
+            else if (Math.Abs(ModDaten.Mod_V_Rd) < 0.001 && Math.Abs(ModDaten.Mod_V_z_Ed) < 0.001 && Math.Abs(vy) < 0.001)
                 ModDaten.NachweisMod_vRd = 0d;
             else
                 ModDaten.NachweisMod_vRd = 999;
 
-            ModDaten.NachweisMod_vyRd = Math.Abs(gewteilVd / ModDaten.Mod_V_y_Rd);
+            ModDaten.NachweisMod_vyRd = Math.Abs(vy / ModDaten.Mod_V_y_Rd);
             ModDaten.NachweisMod_vRd_OK = ModDaten.NachweisMod_vRd <= 1.0;
             ModDaten.NachweisMod_vyRd_OK = ModDaten.NachweisMod_vyRd <= 1.0;
 

@@ -76,14 +76,12 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
             double[,] cvrdkomb = VyRdkombiniert();
             double cvrdkomb2 = VyRdkombtotal(cvrdkomb);
 
-            #region Öffentliche Methoden
-
             // Ratio |VzEd / VyEd| scales the y share into the z share; it stays 1 when VyEd is
             // about zero, to avoid dividing by zero.
-            double dummy_faktor = 1;
+            double vzVyFaktor = 1;
             if (Math.Abs(VyEd) > 0.001)
             {
-                dummy_faktor = Math.Abs(VzEd / VyEd);
+                vzVyFaktor = Math.Abs(VzEd / VyEd);
             }
             // Fixed size of 13 rows and 4 columns, so AnsErg must not exceed these bounds or the
             // writes below throw IndexOutOfRangeException.
@@ -123,13 +121,12 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
                         {
                             // Example: VyEd = 10, VzEd = -30, share 0.25 gives a z force of 0.25 *
                             // 10 * 3 = 7.5 with the sign of VzEd, so -7.5.
-                            querKraefte[i, 0, j] = cvrdkomb[i, j] / cvrdkomb2 * Math.Abs(VyEd) * dummy_faktor * Math.Sign(VzEd);
+                            querKraefte[i, 0, j] = cvrdkomb[i, j] / cvrdkomb2 * Math.Abs(VyEd) * vzVyFaktor * Math.Sign(VzEd);
                             querKraefte[i, 1, j] = cvrdkomb[i, j] / cvrdkomb2 * VyEd;
                         }
 
                     }
                 }
-            #endregion
             }
         return querKraefte;
         }
@@ -147,7 +144,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
             {
                 for (int j = 0; j < AnsErg.GetLength(1); j++)
                 {
-                    double dummyCVRd = 0;
+                    double cvRd = 0;
                     if (AnsErg[i, j] != null && AnsErg[i, j].ModType == "Q")
                     {
                         double zEd1 = ZEd(AnsErg[i, j].Mod_Gew_N_Ed_li, AnsErg[i, j].Mod_Gew_N_Ed_re);
@@ -157,50 +154,50 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
                         {
                             if (zEd1 < -0.001)
                             {
-                                dummyCVRd =  AnsErg[i, j].Mod_C_V_Rd;
+                                cvRd =  AnsErg[i, j].Mod_C_V_Rd;
                             }
                             else if (-0.001 < zEd1 && zEd1 < 0.001)
                             {
-                                dummyCVRd =  AnsErg[i, j].Mod_C_V_Rd;
+                                cvRd =  AnsErg[i, j].Mod_C_V_Rd;
                             }
                             else if (0.001 < zEd1)
                             {
-                                dummyCVRd =  AnsErg[i, j].Mod_C_V_Rd;
+                                cvRd =  AnsErg[i, j].Mod_C_V_Rd;
                             }
                         }
                         else {
                             if (zEd1 < -0.001)
                             {
-                                dummyCVRd =  AnsErg[i, j].Mod_C_VD_Rd;
+                                cvRd =  AnsErg[i, j].Mod_C_VD_Rd;
                             }
                             else if (-0.001 < zEd1 && zEd1 < 0.001 && sum1 == 0)
                             {
-                                dummyCVRd =  AnsErg[i, j].Mod_C_VZ_Rd;
+                                cvRd =  AnsErg[i, j].Mod_C_VZ_Rd;
                                 sum1 ++;
                             }
                             else if (-0.001 < zEd1 && zEd1 < 0.001 && sum1 > 0)
                             {
-                                dummyCVRd =  AnsErg[i, j].Mod_C_VD_Rd;
+                                cvRd =  AnsErg[i, j].Mod_C_VD_Rd;
                             }
                             else if (0.001 < zEd1)
                             {
-                                dummyCVRd =  AnsErg[i, j].Mod_C_VZ_Rd;
+                                cvRd =  AnsErg[i, j].Mod_C_VZ_Rd;
                             }
                         }
                         
                             if (j == 0)
                             {
-                                _Cvrdvz[i, j] = dummyCVRd;
+                                _Cvrdvz[i, j] = cvRd;
                             }
                             else if (j > 0)
                             {
                                 // Modules in one row act in parallel, so each pair keeps the
                                 // smaller value of the two neighbours; a lower value lowers only
                                 // the cell directly to its left, not cells further back.
-                                if (dummyCVRd < _Cvrdvz[i, j - 1])
+                                if (cvRd < _Cvrdvz[i, j - 1])
                                 {
-                                    _Cvrdvz[i, j] = dummyCVRd;
-                                    _Cvrdvz[i, j - 1] = dummyCVRd;  // Parallelstahl wird korrigiert
+                                    _Cvrdvz[i, j] = cvRd;
+                                    _Cvrdvz[i, j - 1] = cvRd;  // Parallelstahl wird korrigiert
                                 }
                                 else
                                 {
@@ -379,18 +376,18 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
         // Querkrafttragfähigkeit aller Q-Module, min, max etc.
         public double BerechneVRdGesamt(double[,] vrd)
         {
-            double dummyV_Rd = 0.0;
+            double vRdGesamt = 0.0;
             for (int i = 0; i < AnsErg.GetLength(0); i++)
             {
                 for (int j = 0; j < AnsErg.GetLength(1); j++)
                 {
                     if (AnsErg[i, j] != null && AnsErg[i, j].ModType == "Q")
                     {
-                        dummyV_Rd += vrd[i, j];
+                        vRdGesamt += vrd[i, j];
                     }
                 }
             }
-            return dummyV_Rd;
+            return vRdGesamt;
         }
 
         // kombinierte V_Rd-Verteilung (F 45)
@@ -423,7 +420,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
         // Gesamt-KT bei kombinierter Verteilung V_Rd-Verteilung (F 45)
         public double VyRdkombtotal(double[,] vyrdkombiniert)
         {
-            double dummyVyrdtotal = 0.0;
+            double vyRdTotal = 0.0;
             for (int i = 0; i < AnsErg.GetLength(0); i++)
             {
                 for (int j = 0; j < AnsErg.GetLength(1); j++)
@@ -432,11 +429,11 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstBemessung
                     // and callers fall back to the plain split.
                     if (AnsErg[i, j] != null && AnsErg[i, j].ModType == "Q" && TmpAnschlussDaten.AppAnlage != "10")
                     {
-                        dummyVyrdtotal = dummyVyrdtotal + vyrdkombiniert[i, j];
+                        vyRdTotal = vyRdTotal + vyrdkombiniert[i, j];
                     }
                 }
             }
-            return dummyVyrdtotal;
+            return vyRdTotal;
         }
 
 

@@ -601,7 +601,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
             t = t > 40 ? Math.Sqrt((bout > 0 ? 6.0 : 4.0) / effBreite * (MEd * 1000 * 1000)  / (stahl.FestigkeitAb40mm / GammaM0)) : t;
             // The stored thickness is clamped to 8..TMax, but the unclamped t is returned. Callers
             // such as WähleStahl compare that t against TMax.
-            _stplDicke = Math.Min(Math.Max(8, t), _tMax);
+            _stplDicke = Math.Min(Math.Max(_tMin, t), _tMax);
             return t;
         }
 
@@ -610,27 +610,27 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
         /// </summary>
         private void WähleStahl()
         {
-            var temp = new Baustahl();
-            double StplDicke = 8;
+            var stahl = new Baustahl();
+            double stplDicke = _tMin;
             // Finde die mindest notwendige Dicke der Stirnplatte mit den vorhandenen Stahlsorten
             foreach (var baustahl in baustähle)
             {
-                temp = baustahl;
-                StplDicke = Math.Max(_tMin, BerechneErforderlicheStplDicke(_boutN, EffektiveBreite, temp));
-                if (temp.Klasse == "S355" && StplDicke <= _tMax)
+                stahl = baustahl;
+                stplDicke = Math.Max(_tMin, BerechneErforderlicheStplDicke(_boutN, EffektiveBreite, stahl));
+                if (stahl.Klasse == "S355" && stplDicke <= _tMax)
                 {
                     break;
                 }
-                else if (temp.Klasse == "S450" && StplDicke <= _tMax)
+                else if (stahl.Klasse == "S450" && stplDicke <= _tMax)
                 {
                     break;
                 }
             }
             // Steel and thickness are set together. After this the thickness is always at most
             // TMax and rounded up to whole millimetres.
-            StplDicke = Math.Min(_tMax, Math.Ceiling(StplDicke));
-            _stahl = temp;
-            _stplDicke = StplDicke;
+            stplDicke = Math.Min(_tMax, Math.Ceiling(stplDicke));
+            _stahl = stahl;
+            _stplDicke = stplDicke;
 
         }
 
@@ -643,8 +643,8 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
             var maxNachweisGs = 0.0;
             double boutMaxN = 0;
             double binMaxN = 0;
-            var col = 0;
-            var row = 0;
+            var reihe = 0;
+            var spalte = 0;
             var lfN = 1;
             var dirn = new int[anschlussErgLf.GetLength(0), anschlussErgLf.GetLength(1)];
 
@@ -718,15 +718,15 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
                             {
                                 nEdMaxTMax = Math.Max(Math.Abs(anschlussErgLf[i1, i2].Mod_Gew_N_Ed_li), Math.Abs(anschlussErgLf[i1, i2].Mod_Gew_N_Ed_re));
                                 NRd = anschlussErgLf[i1, i2].Mod_Gew_N_Rd_li;
-                                col = i1;
-                                row = i2;
+                                reihe = i1;
+                                spalte = i2;
                                 nEdMax1 = nEdMaxTMax * boutMaxNTemp;
                                 MaßgebenderLf = ilf + 1;
                                 lfN = ilf + 1;
                             }
                             // MaßgebenderLf is also overwritten by the load case with the highest
                             // NachweisGS. So it can point to a different load case than the one
-                            // that set col, row and nEdMaxTMax.
+                            // that set reihe, spalte and nEdMaxTMax.
                             if (anschlussErgLf[i1, i2].NachweisGS > maxNachweisGs)
                             {
                                 maxNachweisGs = anschlussErgLf[i1, i2].NachweisGS;
@@ -739,18 +739,18 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
 
             #endregion
 
-            MaxNi = col;
+            MaxNi = reihe;
             NEdMax = nEdMaxTMax;
 
-            // col and row came from the load case that won the force test; its data is read here.
+            // reihe and spalte came from the load case that won the force test; its data is read here.
             anschlussErgLf = lfN == 1 ? anschlussErgLf1 : anschlussErgLf2;
 
             // If the chosen cell is empty, 1.0 is used so that later divisions by NRd do not fail.
-            NRd = anschlussErgLf[col, row] != null ? anschlussErgLf[col, row].Mod_Gew_N_Rd_li : 1.0;
-            if (dirn[col, row] < 0)
-                boutMaxN = (double)itemPosition.GetType().GetProperty("ItemAnschlussBout" + (-dirn[col, row])).GetValue(itemPosition, null);
-            else if (dirn[col, row] > 0)
-                binMaxN = (double)itemPosition.GetType().GetProperty("ItemAnschlussBin" + dirn[col, row]).GetValue(itemPosition, null);
+            NRd = anschlussErgLf[reihe, spalte] != null ? anschlussErgLf[reihe, spalte].Mod_Gew_N_Rd_li : 1.0;
+            if (dirn[reihe, spalte] < 0)
+                boutMaxN = (double)itemPosition.GetType().GetProperty("ItemAnschlussBout" + (-dirn[reihe, spalte])).GetValue(itemPosition, null);
+            else if (dirn[reihe, spalte] > 0)
+                binMaxN = (double)itemPosition.GetType().GetProperty("ItemAnschlussBin" + dirn[reihe, spalte]).GetValue(itemPosition, null);
 
             // Only a Bout lever sets _boutN. When the decisive cell is a Bin cell, _boutN is 0,
             // and BerechneMrd and the thickness formula switch from the divisor 6 to 4.
