@@ -301,8 +301,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Position {
         }
 
         private bool MyNichtVorhanden() {
-            var my = KstMath.IstNull(_itemLoadLf1My) && KstMath.IstNull(_itemLoadLf2My);
-            return my;
+            return KstMath.IstNull(_itemLoadLf1My) && KstMath.IstNull(_itemLoadLf2My);
         }
 
         private void SetzeMzNull() {
@@ -310,12 +309,9 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Position {
             _itemLoadLf2Mz = 0;
         }
 
-        /// <summary>
-        /// The parameter means disable: true turns both Mz inputs off.
-        /// </summary>
-        public void DeaktiviereMzTextfeld(bool enable) {
-            ItemLoadLf1MzEnable = !enable;
-            ItemLoadLf2MzEnable = !enable;
+        public void DeaktiviereMzTextfeld(bool deaktivieren) {
+            ItemLoadLf1MzEnable = !deaktivieren;
+            ItemLoadLf2MzEnable = !deaktivieren;
         }
 
         /// <summary>
@@ -360,8 +356,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Position {
         }
 
         private bool KeinQuerkraftY() {
-            var keinQuerkraftY = KstMath.IstNull(_itemLoadLf1Vy) && KstMath.IstNull(_itemLoadLf2Vy);
-            return keinQuerkraftY;
+            return KstMath.IstNull(_itemLoadLf1Vy) && KstMath.IstNull(_itemLoadLf2Vy);
         }
 
         /// <summary>

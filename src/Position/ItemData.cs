@@ -978,14 +978,13 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Position
             _itemTraegerTsteg = tmpTraeger.AktStegDicke;
             _itemTraegerR = tmpTraeger.AktRadius;
 
-            bool anschlThen = true;
+            bool anschlussMöglich = true;
             if (ItemTraegerFormToUse == 0)
             {
-                ValidateAnschlusseVerfuegbarkeit anschV = new ValidateAnschlusseVerfuegbarkeit(ItemAnschlussBin1, ItemAnschlussBout1, ItemAnschlussA1, this);
-                anschlThen = anschV.CheckVerfuegbarkeit(ItemAnschlussCode, Spalten);
+                anschlussMöglich = new ValidateAnschlusseVerfuegbarkeit(ItemAnschlussBin1, ItemAnschlussBout1, ItemAnschlussA1, this).CheckVerfuegbarkeit(ItemAnschlussCode, Spalten);
             }
             // Switches Automatik on if the connection no longer fits, and never switches it off.
-            _automatik = !anschlThen || _automatik;
+            _automatik = !anschlussMöglich || _automatik;
               
             // The U spacing is reset on every profile change. It starts at 10 for form 1 and at 0
             // otherwise, before validation.
@@ -1147,9 +1146,6 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Position
             AbstandChanged?.Invoke(this, new GcEventArgs());
         }
 
-        /// <summary>
-        /// NEU
-        /// </summary>
         public event EventHandler<GcEventArgs> SpaltenChanged;
 
         private void OnSpalteChanged()
@@ -1157,9 +1153,6 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Position
             SpaltenChanged?.Invoke(this, new GcEventArgs());
         }
 
-        /// <summary>
-        /// NEU
-        /// </summary>
         public event EventHandler<GcEventArgs> AnschlussChanged;
 
         private void OnAnschlussChanged()
@@ -1219,7 +1212,6 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Position
 
         }
         /// <summary>
-        /// NEU
         /// setzte Abstände bin1, bin2, bout1, a1 in der Position neu nach wechsel der ItemAnschlussCode und Spalte
         /// </summary>
         public void SetzeStandardAbstände()
@@ -1232,7 +1224,6 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Position
             _itemAnschlussA1 = DefaultValueBundA.GetDefaultAbstandA1(_spalten,_itemTraegerTflange);
         }
         /// <summary>
-        /// NEU
         /// setzt Abstände bin1, bin2, bout1, a1 in der Position neu nach einem änderung
         /// </summary>
         public void UpdateBinBoutA()
