@@ -290,7 +290,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
             double result;
             // Half of the Q height left over after the flange. A thick flange can make this
             // negative.
-            double FlangeMaximum = (KstModulParameter.Modulmaße.KstQHöhe - tFlange) / 2;
+            double halbeQHöheOhneFlansch = (KstModulParameter.Modulmaße.KstQHöhe - tFlange) / 2;
             switch (anschlussTyp)
             {
 
@@ -352,52 +352,52 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
                     break;
 
                 case "Z|ZQ|Q":
-                    result = FlangeMaximum;
+                    result = halbeQHöheOhneFlansch;
                     // Only these cases are rounded up to steps of 5. The fixed 25 values are
                     // returned as they are.
                     result = Math.Ceiling(result * 0.1 * 2) / 2 * 10;
                     break;
                 case "Q|QZ|Z":
-                    result = FlangeMaximum;
+                    result = halbeQHöheOhneFlansch;
                     result = Math.Ceiling(result * 0.1 * 2) / 2 * 10;
                     break;
                 case "Q|QQ|Q":
-                    result = FlangeMaximum;
+                    result = halbeQHöheOhneFlansch;
                     result = Math.Ceiling(result * 0.1 * 2) / 2 * 10;
                     break;
 
                 case "Z|-Q|Q":
-                    result = FlangeMaximum;
+                    result = halbeQHöheOhneFlansch;
                     result = Math.Ceiling(result * 0.1 * 2) / 2 * 10;
                     break;
                 case "Q|-Q|Q":
-                    result = FlangeMaximum;
+                    result = halbeQHöheOhneFlansch;
                     result = Math.Ceiling(result * 0.1 * 2) / 2 * 10;
                     break;
                 case "Q|Q-|Z":
-                    result = FlangeMaximum;
+                    result = halbeQHöheOhneFlansch;
                     result = Math.Ceiling(result * 0.1 * 2) / 2 * 10;
                     break;
                 case "Q|Q-|Q":
-                    result = FlangeMaximum;
+                    result = halbeQHöheOhneFlansch;
                     result = Math.Ceiling(result * 0.1 * 2) / 2 * 10;
                     break;
 
 
                 case "Z|-QQ|Q":
-                    result = FlangeMaximum;
+                    result = halbeQHöheOhneFlansch;
                     result = Math.Ceiling(result * 0.1 * 2) / 2 * 10;
                     break;
                 case "Q|-QQ|Q":
-                    result = FlangeMaximum;
+                    result = halbeQHöheOhneFlansch;
                     result = Math.Ceiling(result * 0.1 * 2) / 2 * 10;
                     break;
                 case "Q|QQ-|Z":
-                    result = FlangeMaximum;
+                    result = halbeQHöheOhneFlansch;
                     result = Math.Ceiling(result * 0.1 * 2) / 2 * 10;
                     break;
                 case "Q|QQ-|Q":
-                    result = FlangeMaximum;
+                    result = halbeQHöheOhneFlansch;
                     result = Math.Ceiling(result * 0.1 * 2) / 2 * 10;
                     break;
 
@@ -435,7 +435,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.Regeln
         {
             if (anzSpalte == 2)
             {
-                return 180;
+                return AbstaendRegelnModule.A1Min;
             }
             return 0;
         }
