@@ -300,7 +300,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
         {
             // The reference width is the smaller of the connection and plate widths, but never
             // less than the required connection width from the hole pattern.
-            var row = Math.Max(Math.Min(AnschlussBreite, StplBreite), erforderlicheAnschlussBreite);
+            var bezugsBreite = Math.Max(Math.Min(AnschlussBreite, StplBreite), erforderlicheAnschlussBreite);
             switch (profilForm)
             {
                 case 0:
@@ -308,7 +308,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
                     if (boutN > 0)
                     {
                         double c1 = 2 * boutN + dUscheibe; //Effektive Breite einer Schraube
-                        double b1 = row;            //Breite der Stirnplatte
+                        double b1 = bezugsBreite;            //Breite der Stirnplatte
                         double a1 = c1 + 100;     //Effektive Breite des T-Stück
                         double Sl = -profilBreite;
                         double Sr = -50;
@@ -324,7 +324,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
                             var Sr2 = -0.5 * deltaH + 50;
                             // With two columns, both neighbouring bolt sides are checked and the
                             // smaller width governs.
-                            Pl = Math.Min(boutN + 0.5 * dUscheibe, Math.Max(0.5 * erforderlicheAnschlussBreite, 0.5 * row) - Math.Abs(Sl2));
+                            Pl = Math.Min(boutN + 0.5 * dUscheibe, Math.Max(0.5 * erforderlicheAnschlussBreite, 0.5 * bezugsBreite) - Math.Abs(Sl2));
                             Pr = Math.Min(boutN + 0.5 * dUscheibe, 50);
                             c1 = Pl + Pr;
                             Pl = Math.Min(boutN + 0.5 * dUscheibe, 50);
@@ -340,17 +340,17 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
                     {
                         //min. vorhandener Boutrand
                         var pR = (100 - dBohrloch) / 2.0;
-                        if ((100 < row) && (row <= 100 + 2 * dBohrloch))
+                        if ((100 < bezugsBreite) && (bezugsBreite <= 100 + 2 * dBohrloch))
                             pR = 50;
-                        if ((100 + 2 * dBohrloch) < row)
-                            pR = (row - 2 * dBohrloch) / 2;
+                        if ((100 + 2 * dBohrloch) < bezugsBreite)
+                            pR = (bezugsBreite - 2 * dBohrloch) / 2;
 
                         EffektiveBreite = pR;
 
                         if (spalten == 2)
                         {
                             var Sr2 = -0.5 * deltaH - 50;
-                            var Pr2 = Math.Min(binN - tf + 0.5 * dUscheibe, Math.Max(0.5 * erforderlicheAnschlussBreite, 0.5 * row) - Math.Abs(Sr2));
+                            var Pr2 = Math.Min(binN - tf + 0.5 * dUscheibe, Math.Max(0.5 * erforderlicheAnschlussBreite, 0.5 * bezugsBreite) - Math.Abs(Sr2));
                             var Pl2 = Math.Min(binN - tf + 0.5 * dUscheibe, 50);
                             var c22 = Pr2 + Pl2;
                             EffektiveBreite = Math.Min(pR, c22);
@@ -362,7 +362,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
                     if (boutN > 0)
                     {
                         var C1 = 2 * boutN + dUscheibe; //Effektive Breite einer Schraube
-                        var B1 = row - uAbstand;            //Breite der Stirnplatte
+                        var B1 = bezugsBreite - uAbstand;            //Breite der Stirnplatte
                         var A1 = C1 + 100;     //Effektive Breite des T-Stück
                         var sL = -0.5 * uAbstand - profilBreite;
                         var sR = -50;
@@ -374,7 +374,7 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
                         {
                             var sL2 = -0.5 * deltaH - 50;
                             var sR2 = -0.5 * deltaH + 50;
-                            pL = Math.Min(boutN + 0.5 * dUscheibe, Math.Max(0.5 * erforderlicheAnschlussBreite, 0.5 * row) - Math.Abs(sL2));
+                            pL = Math.Min(boutN + 0.5 * dUscheibe, Math.Max(0.5 * erforderlicheAnschlussBreite, 0.5 * bezugsBreite) - Math.Abs(sL2));
                             pR = Math.Min(boutN, 50);
                             C1 = pL + pR;
                             pL = Math.Min(boutN, 50);
@@ -387,10 +387,10 @@ namespace Ixlavio.Calculation.Isokorb.KST.Main.KstStirnplatte
                     {
                         //min. vorhandener Boutrand Anschluss 1
                         var pR = (100 - dBohrloch) / 2.0;
-                        if ((100 < row) && (row <= 100 + 2 * dBohrloch))
+                        if ((100 < bezugsBreite) && (bezugsBreite <= 100 + 2 * dBohrloch))
                             pR = 50;
-                        if ((100 + 2 * dBohrloch) < row)
-                            pR = (row - 2 * dBohrloch) / 2;
+                        if ((100 + 2 * dBohrloch) < bezugsBreite)
+                            pR = (bezugsBreite - 2 * dBohrloch) / 2;
 
                         EffektiveBreite = pR;
 
